@@ -1,0 +1,46 @@
+/*
+ * Shows one image file in a PictureBox that other items can also use, so each Show frees the
+ * previous picture before loading the next.
+ */
+using System.Windows.Forms;
+using System.Drawing;
+
+namespace EasySlideShow
+{
+    public class ESlideShowItemImage : EImage, ISlideShowItem
+    {
+        private PictureBox _pictureBox;
+
+        public ESlideShowItemImage(string sPath, PictureBox pictureBox)
+            : base(sPath)
+        {            
+            _pictureBox = pictureBox;
+        }
+        
+        public void Show()
+        {
+            _pictureBox.Visible = true;
+            // Image.FromFile keeps the file locked until the bitmap is disposed, so the old bitmap
+            // is released before the next one is loaded.
+            if (_pictureBox.Image != null)
+                _pictureBox.Image.Dispose();
+            _pictureBox.Image = Image.FromFile(PathSource);
+            _pictureBox.Refresh();
+        }
+
+        public void Hide()
+        {
+            if (_pictureBox.Visible)
+                _pictureBox.Visible = false;
+        }
+
+        public void Stop()
+        {
+            //* Parar las imagenes no tienen ningún sentido
+        }
+
+        public void PauseContinueMovie()
+        {
+        }
+    }
+}

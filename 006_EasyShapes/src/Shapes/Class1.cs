@@ -1,0 +1,9 @@
+namespace Shapes
+{
+    public class Class1
+    {
+        public Class1()
+        {
+        }
+    }
+}

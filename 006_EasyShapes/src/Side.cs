@@ -1,0 +1,12 @@
+namespace Easy.Shapes
+{
+    public enum Side
+    {
+        On,
+        Above,
+        Underneeth,
+        Left,
+        Right,
+        Undefined
+    }
+}
