@@ -11,7 +11,7 @@ namespace IO
 
         public static void CreateFolders(string sFolder)
         {
-            string sBuild = string.Empty;
+            string sBuild = sFolder.StartsWith(Path.DirectorySeparatorChar.ToString()) ? Path.DirectorySeparatorChar.ToString() : string.Empty;
             string[] arrFolders = sFolder.Split(Path.DirectorySeparatorChar);
             int nInd;
 

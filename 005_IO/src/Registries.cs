@@ -40,11 +40,11 @@ namespace IO
 
             if (bLocalMachineIsTrueOrCurrentUserIsFalse)
             {
-                sPath = Registry.LocalMachine.ToString() + sSubFolder;
+                sPath = Registry.LocalMachine.ToString() + @"\" + sSubFolder;
             }
             else
             {
-                sPath = Registry.CurrentUser.ToString() + sSubFolder;
+                sPath = Registry.CurrentUser.ToString() + @"\" + sSubFolder;
             }
             Registry.SetValue(sPath, sKeyName, sValue);
 

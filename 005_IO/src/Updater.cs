@@ -9,7 +9,7 @@ namespace IO
         private FTP m_ftp = new FTP();
         private string m_sFileName = string.Empty;
         private string m_sInfoReceived = string.Empty;
-        private string m_sHostNameUpdater = "ftp://192.168.3.260"; // PRODUCTION
+        private string m_sHostNameUpdater = System.Configuration.ConfigurationManager.AppSettings["UpdaterHost"] ?? "ftp://192.168.3.260"; // PRODUCTION
         private string m_sPathUpdater = "Updater"; // PRODUCTION
 
         public Updater()
@@ -117,7 +117,7 @@ namespace IO
 
             string sExecutable = System.IO.Path.Combine(System.IO.Path.GetTempPath(), sParts[2]);
 
-            Easy.General.General.StartProgram(sExecutable, string.Empty, false, ref nRet);
+            Easy.General.General.StartProgram(sExecutable, string.Empty, false, out nRet);
 
             return (true);
         }
