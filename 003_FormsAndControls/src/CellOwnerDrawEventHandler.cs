@@ -1,7 +1,7 @@
 #region
 
 using System.Windows.Forms;
-using General;
+using Easy.General;
 
 
 #endregion
@@ -9,4 +9,8 @@ using General;
 namespace FormsAndControls
 {
     public delegate void CellOwnerDrawEventHandler(object sender, DGVCellDrawingEventArgs e);
+
+    public class DGVCellDrawingEventArgs : System.EventArgs
+    {
+    }
 }

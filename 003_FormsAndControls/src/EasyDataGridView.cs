@@ -255,7 +255,7 @@ namespace FormsAndControls
         public void InsertColumn(string sColumnName, int iColumn)
         {
             DataGridViewColumn dgvColumn = new DataGridViewColumn();
-            undoRedoManager.OnInsertColumn(iColumn, sColumnName);
+            undoRedoManager.OnColumnAdded(iColumn, sColumnName);
             dgvColumn.HeaderText = sColumnName;
 
             dgvColumn.CellTemplate = new DataGridViewTextBoxCell();
@@ -266,9 +266,8 @@ namespace FormsAndControls
 
         public int GetColumnByMousePosition()
         {
-
-
-            return -1;
+            Point point = PointToClient(Cursor.Position);
+            return HitTest(point.X, point.Y).ColumnIndex;
         }
 
         public void AddRow(List<String> lsRow)
@@ -332,7 +331,7 @@ namespace FormsAndControls
             }
             else
             {
-                undoRedoManager.OnDeleteRows(SelectedRows);
+                undoRedoManager.OnRowsDeleted(SelectedRows);
                 foreach (DataGridViewRow row in SelectedRows)
                 {
                     if (!row.IsNewRow)
@@ -353,7 +352,7 @@ namespace FormsAndControls
 
         public void DeleteColumn(int iColumnClicked)
         {
-            undoRedoManager.OnDeleteColumn(iColumnClicked);
+            undoRedoManager.OnColumnDeleted(iColumnClicked);
             bIgnoreEvent = true;
             Columns.RemoveAt(iColumnClicked);
             bIgnoreEvent = false;
@@ -1241,7 +1240,7 @@ namespace FormsAndControls
 
             if (iMoveColumnMaxJump == -1)
             {
-                undoRedoManager.OnColumnMoved(iOld, iNew);
+                undoRedoManager.OnColumnDragged(iOld, iNew);
                 if (OnColumnMovedStart != null)
                 {
                     OnColumnMovedStart();
@@ -1321,7 +1320,7 @@ namespace FormsAndControls
             {
                 return;
             }
-            undoRedoManager.OnSortColumn(iColumn);
+            undoRedoManager.OnColumnSorted(iColumn);
 
             if (iColumn != iLastColumnIndexSorted)
             {
