@@ -21,10 +21,12 @@ namespace EasySlideShow
         {
             _pictureBox.Visible = true;
             // Image.FromFile keeps the file locked until the bitmap is disposed, so the old bitmap
-            // is released before the next one is loaded.
+            // is released before the next one is loaded, and the loaded one once its 32-bit copy,
+            // which Mono draws also for a 24-bit file, is made.
             if (_pictureBox.Image != null)
                 _pictureBox.Image.Dispose();
-            _pictureBox.Image = Image.FromFile(PathSource);
+            using (Image image = Image.FromFile(PathSource))
+                _pictureBox.Image = new Bitmap(image);
             _pictureBox.Refresh();
         }
 

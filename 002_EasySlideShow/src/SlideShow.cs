@@ -8,7 +8,7 @@
  */
 using System.Collections.Generic;
 using System.IO;
-using EasySlideShow.IO;
+using IO;
 using System.Linq;
 using System;
 
