@@ -206,12 +206,12 @@ namespace Easy.Shapes
                             l.End = pl[0];
                         else
                             l.End = pl[i+1];
-                        v = l.computePointOnLine(_dPrecìsion * 2);
+                        v = l.computePointOnLine(_dPrecìsion * 2 / l.GetLength());
 
                         if (!this.IsInside(v))
                             return false;
 
-                        v = l.computePointOnLine(l.GetLength() - _dPrecìsion*2);
+                        v = l.computePointOnLine(1 - _dPrecìsion * 2 / l.GetLength());
 
                         if (!this.IsInside(v))
                             return false;
