@@ -8,7 +8,7 @@ missing=$(for p in $packages; do dpkg -s "$p" >/dev/null 2>&1 || echo "$p"; done
 if [ -n "$missing" ]; then
   apt-get update && DEBIAN_FRONTEND=noninteractive apt-get install -y $missing || exit 1
 fi
-dotnet build EasySlideShow.slnx -v q -nologo || exit 1
+dotnet build EasySlideShow.slnx -nologo -v q -clp:ErrorsOnly || exit 1
 [ "${1:-}" = "--setup" ] && exit 0
 
 packages_dir=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')

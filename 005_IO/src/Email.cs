@@ -52,6 +52,7 @@ namespace IO
             avHTML = AlternateView.CreateAlternateViewFromString(string.Join("\n", sLines), null, MediaTypeNames.Text.Html); // Create HTML alternate view
 
             mm.AlternateViews.Add(avHTML); // Set appropriate e-mail properties
+            mm.Body = string.Empty;     // with a body, Mono sends the view with its linked resources too
             
             foreach (LinkedResource lres in lsProcessedResources)
             {
