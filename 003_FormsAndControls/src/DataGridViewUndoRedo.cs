@@ -187,7 +187,7 @@ namespace FormsAndControls
                     break;
 
                 case DataGridViewUndoRedo.EDataGridViewUndoRedoChange.UndoType.COLUMNSORTED:
-                    if (GetNSortStepsStored() == 1) dgv.LastColumnIndexSorted = -1;
+                    if (GetNSortStepsStored() == 0) dgv.LastColumnIndexSorted = -1;
                     dgv.SortColumn(UndoRedoChange.Index);
                     break;
                 case DataGridViewUndoRedo.EDataGridViewUndoRedoChange.UndoType.COLUMNMOVED:
@@ -451,8 +451,8 @@ namespace FormsAndControls
         private int GetNSortStepsStored()
         {
             int i = 0;
-            foreach (DataGridViewUndoRedo.EDataGridViewUndoRedoChanges drcs in redoChanges)
-                foreach (DataGridViewUndoRedo.EDataGridViewUndoRedoChange drc in drcs)
+            for (int j = 0; j < CurrentItemIndexRedo && j < redoChanges.Count; j++)  // the steps done so far
+                foreach (DataGridViewUndoRedo.EDataGridViewUndoRedoChange drc in redoChanges[j])
                     if (drc.Undotype == DataGridViewUndoRedo.EDataGridViewUndoRedoChange.UndoType.COLUMNSORTED) i++;
 
             return i;
