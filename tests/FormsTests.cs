@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
 using System.Drawing.Printing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -240,8 +239,8 @@ namespace Tests
                 Assert.True(bStopped);
                 Assert.Equal("b", grid.GetColumnName(0));
                 Assert.Equal(1, grid.Columns[1].DisplayIndex);
-                Assert.Equal(new[] { "Apple pie", "apple", "pear" }, Column(grid, 0).Take(3));
-                Assert.Equal(new[] { "3", "1", "2" }, Column(grid, 1).Take(3));
+                Assert.Equal(new[] { "Apple pie", "apple", "pear" }, Column(grid, 0));
+                Assert.Equal(new[] { "3", "1", "2" }, Column(grid, 1));
                 Assert.True(grid.UndoRedoManager.CanUndo());
             });
         }

@@ -864,6 +864,8 @@ namespace FormsAndControls
 
             foreach (DataGridViewRow dgvr in Rows)
             {
+                if (dgvr.IsNewRow)
+                    continue;
                 GetRow(dgvr, out lsRowOriginal);
                 lsRowDisplaySorted = new List<string>();
                 foreach (int i in liIndex)
