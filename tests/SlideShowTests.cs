@@ -150,7 +150,7 @@ namespace Tests
 
             public string Hint
             {
-                get { return Controls.Find("lbInfo", true).Length > 0 ? Controls.Find("lbInfo", true)[0].Text : ((Control)typeof(FormPlayer).GetField("lbInfo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this)).Text; }
+                get { return Controls.Find("lbInfo", true)[0].Text; }
             }
         }
 

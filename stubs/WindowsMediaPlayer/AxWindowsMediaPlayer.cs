@@ -1,11 +1,13 @@
 // Stand-in for the Windows Media Player ActiveX control (namespaces AxWMPLib and WMPLib), outside
 // code that is not to be had here. Only the members that FormPlayer, ESlideShowItemWindowsMedia and
 // ESlideShowItemPlayer use: a control on the form that plays the file set as URL into its own window,
-// handed on to LibVLCSharp over the system's libVLC, and reports its play state.
-using System;
+// handed on to the VLC engine's stand-in (stubs/VLC) and so to LibVLCSharp, and reports its play state.
 using System.ComponentModel;
 using System.Windows.Forms;
-using LibVLCSharp.Shared;
+using Declarations;
+using Declarations.Media;
+using Declarations.Players;
+using Implementation;
 using WMPLib;
 
 namespace WMPLib
@@ -33,8 +35,9 @@ namespace AxWMPLib
 {
     public class AxWindowsMediaPlayer : Control, ISupportInitialize, IWMPControls
     {
-        private LibVLC m_libVLC;
-        private MediaPlayer m_player;
+        private IMediaPlayerFactory m_factory;
+        private IDiskPlayer m_player;
+        private IMediaFromFile m_media;
         private string m_sURL = string.Empty;
 
         public AxHost.State OcxState { get; set; }
@@ -51,16 +54,13 @@ namespace AxWMPLib
             {
                 if (m_player == null)
                 {
-                    Core.Initialize();
-                    m_libVLC = new LibVLC();
-                    m_player = new MediaPlayer(m_libVLC);
-                    if (Environment.OSVersion.Platform == PlatformID.Unix)
-                        m_player.XWindow = (uint)Handle.ToInt64();
-                    else
-                        m_player.Hwnd = Handle;
+                    m_factory = new MediaPlayerFactory(true, false);
+                    m_player = m_factory.CreatePlayer<IDiskPlayer>();
+                    m_player.WindowHandle = Handle;
                 }
                 m_sURL = value;
-                m_player.Media = new Media(m_libVLC, value, FromType.FromPath);
+                m_media = m_factory.CreateMedia<IMediaFromFile>(value);
+                m_player.Open(m_media);
             }
         }
 
@@ -68,14 +68,14 @@ namespace AxWMPLib
         {
             get
             {
-                switch (m_player == null ? VLCState.NothingSpecial : m_player.State)
+                switch (m_media == null ? MediaState.NothingSpecial : m_media.State)
                 {
-                    case VLCState.Opening: return WMPPlayState.wmppsTransitioning;
-                    case VLCState.Buffering: return WMPPlayState.wmppsBuffering;
-                    case VLCState.Playing: return WMPPlayState.wmppsPlaying;
-                    case VLCState.Paused: return WMPPlayState.wmppsPaused;
-                    case VLCState.Stopped: return WMPPlayState.wmppsStopped;
-                    case VLCState.Ended: return WMPPlayState.wmppsMediaEnded;
+                    case MediaState.Opening: return WMPPlayState.wmppsTransitioning;
+                    case MediaState.Buffering: return WMPPlayState.wmppsBuffering;
+                    case MediaState.Playing: return WMPPlayState.wmppsPlaying;
+                    case MediaState.Paused: return WMPPlayState.wmppsPaused;
+                    case MediaState.Stopped: return WMPPlayState.wmppsStopped;
+                    case MediaState.Ended: return WMPPlayState.wmppsMediaEnded;
                     default: return WMPPlayState.wmppsUndefined;
                 }
             }
@@ -90,7 +90,7 @@ namespace AxWMPLib
         void IWMPControls.pause()
         {
             if (m_player != null)
-                m_player.SetPause(true);
+                m_player.Pause();
         }
 
         void IWMPControls.stop()
