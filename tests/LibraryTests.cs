@@ -215,6 +215,17 @@ namespace Tests
         }
 
         [Fact]
+        public void LineIntersectionOfCollinearLines()
+        {
+            Vertex vCross;
+            Assert.False(new Line(new Vertex(0, 0), new Vertex(1, 0)).GetIntersection(new Line(new Vertex(3, 0), new Vertex(5, 0)), out vCross));
+            Assert.True(new Line(new Vertex(1, 0), new Vertex(1, 4)).GetIntersection(new Line(new Vertex(1, 2), new Vertex(1, 6)), out vCross));
+            Assert.Equal(1, vCross.X, 6);
+            Assert.InRange(vCross.Y, 2, 4);
+            Assert.False(new Line(new Vertex(1, 0), new Vertex(1, 4)).GetIntersection(new Line(new Vertex(2, 2), new Vertex(2, 6)), out vCross));
+        }
+
+        [Fact]
         public void PolylineMeasures()
         {
             Polyline pl = Square(10, 5, 5);
@@ -252,6 +263,8 @@ namespace Tests
             Assert.True(pl.IsInside(plTouching));
             plTouching[2].Set(-5, 8);
             Assert.False(pl.IsInside(plTouching));
+            // a closed polyline that starts on the edge
+            Assert.True(pl.IsInside(new Polyline(new List<Vertex> { new Vertex(0, 0), new Vertex(5, 2), new Vertex(2, 5), new Vertex(0, 0) })));
         }
 
         [Fact]
@@ -297,8 +310,7 @@ namespace Tests
 
             Polyline plAlmostSquare = new Polyline(new List<Vertex> { new Vertex(0, 0), new Vertex(5, 0.01), new Vertex(10, 0), new Vertex(10, 10), new Vertex(5, 10.01), new Vertex(0, 10), new Vertex(0, 0) });
             plAlmostSquare.Simplify(0.1);
-            Assert.True(plAlmostSquare.Count < 7);
-            Assert.DoesNotContain(plAlmostSquare, v => v.Equals(new Vertex(5, 0.01), 1e-9));
+            Assert.DoesNotContain(plAlmostSquare, v => v.Equals(new Vertex(5, 0.01), 1e-9) || v.Equals(new Vertex(5, 10.01), 1e-9));
 
             Polyline plStraight = new Polyline(new Vertex(0, 0), new Vertex(10, 0));
             List<Vertex> lv = new List<Vertex>();
@@ -312,6 +324,56 @@ namespace Tests
             Assert.True(vNearest.Equals(new Vertex(5, 10), 1e-6));
             Square(10, 5, 5).GetNearest(true, new Vertex(1, 12), ref vNearest);
             Assert.True(vNearest.Equals(new Vertex(0, 10), 1e-6));
+        }
+
+        [Fact]
+        public void PolylineScaleAboutAPoint()
+        {
+            Polyline pl = new Polyline(new List<Vertex> { new Vertex(1, 1), new Vertex(3, 1), new Vertex(3, 2), new Vertex(1, 2) });
+            pl.Scale(new Vertex(1, 1), 2);
+            Assert.True(pl[0].Equals(new Vertex(1, 1), 1e-9));
+            Assert.True(pl[2].Equals(new Vertex(5, 3), 1e-9));
+            Polyline plShrink = new Polyline(new List<Vertex> { new Vertex(2, 2), new Vertex(6, 2), new Vertex(6, 4), new Vertex(2, 4) });
+            plShrink.Scale(new Vertex(4, 3), 0.5);
+            Assert.True(plShrink[0].Equals(new Vertex(3, 2.5), 1e-9));
+            Assert.True(plShrink[2].Equals(new Vertex(5, 3.5), 1e-9));
+        }
+
+        [Fact]
+        public void PolylineSimplifyMergesNearlyStraightRuns()
+        {
+            Polyline plOriginal = new Polyline(new List<Vertex> { new Vertex(0, 0), new Vertex(1, 0.1), new Vertex(2, -0.1), new Vertex(3, 0.05), new Vertex(4, 0), new Vertex(4.1, 1), new Vertex(3.9, 2), new Vertex(4, 3) });
+            Polyline pl = (Polyline)plOriginal.Clone();
+            pl.Simplify(0.3);
+            Assert.InRange(pl.Count, 3, 4);
+            LineList ll = new LineList();
+            plOriginal.GetLines(ref ll);
+            int iClosest;
+            foreach (Vertex v in pl)
+            {
+                Assert.True(ll.GetClosestIndex(v, out iClosest));
+                Assert.True(ll[iClosest].DistanceTo(v, false) <= 0.3);
+            }
+        }
+
+        [Fact]
+        public void PolylineResampleAndNearestOnSegments()
+        {
+            List<Vertex> lv = new List<Vertex>();
+            new Polyline(new Vertex(0, 0), new Vertex(10, 0)).GetVertices(4, ref lv);
+            Assert.Equal(4, lv.Count);
+            Polyline plBent = new Polyline(new Vertex(0, 0), new Vertex(7, 0));
+            plBent.Add(new Vertex(7, 3.3));
+            lv.Clear();
+            plBent.GetVertices(5, ref lv);
+            Assert.Equal(5, lv.Count);
+            Assert.True(lv[4].Equals(new Vertex(7, 3.3), 1e-6));
+
+            Vertex vNearest = new Vertex();
+            Square(10, 5, 5).GetNearest(false, new Vertex(20, 5), ref vNearest);
+            Assert.True(vNearest.Equals(new Vertex(10, 5), 1e-6));
+            Square(10, 5, 5).GetNearest(false, new Vertex(13, -4), ref vNearest);
+            Assert.True(vNearest.Equals(new Vertex(10, 0), 1e-6));
         }
 
         [Fact]
@@ -365,6 +427,12 @@ namespace Tests
             Assert.DoesNotContain(plOutside, v => v.Equals(new Vertex(5, -0.5), 1e-9));
             Assert.All(plOutside, v => Assert.True(v.Y >= -0.5 - 1e-9));
             Assert.Contains(plOutside, v => Math.Abs(v.Y + 0.5) < 1e-9);
+
+            // a segment with no original vertex outside it stays where it is
+            Polyline plBump = new Polyline(new List<Vertex> { new Vertex(0, 0), new Vertex(4, -0.3), new Vertex(7, -0.2), new Vertex(10, 0), new Vertex(10, 10), new Vertex(0, 10), new Vertex(0, 0) });
+            new PolylineManipulator().SimplifyThroughPoints(0.5, true, ref plBump);
+            Assert.Equal(103, Math.Abs(plBump.GetArea()), 6);
+            Assert.Contains(plBump, v => v.Equals(new Vertex(10, 10), 1e-9));
         }
 
         [Fact]
@@ -397,6 +465,8 @@ namespace Tests
             c.GetPoints(8, out lvCircle);
             Assert.Equal(9, lvCircle.Count);
             Assert.True(lvCircle[8].Equals(lvCircle[0], 1e-6));
+            c.GetPoints(6, out lvCircle);
+            Assert.Equal(7, lvCircle.Count);
 
             IntersectionInfo info = new IntersectionInfo(true);
             info.lvTangents.Add(new Vertex(1, 1));

@@ -41,8 +41,9 @@ namespace Easy.Shapes
             double dDeltaAngle = 2 * Math.PI / (double)iNPoints;
             double dAngle = 0;
             lvCircle = new List<Vertex>();
-            for(dAngle = 0; dAngle < 2 * Math.PI; dAngle += dDeltaAngle)
+            for(int i = 0; i < iNPoints; i++)
             {
+                dAngle = i * dDeltaAngle;
                 lvCircle.Add(GetPointAtAngle(dAngle));
             }
             lvCircle.Add (GetPointAtAngle(0));

@@ -269,7 +269,7 @@ namespace Easy.Shapes
 
 			if (Geometry.equals(dP0, dP1)) 	// parallel
 			{   
-				if (!Geometry.equals(dP2, dP3)) 
+				if (Geometry.equals(dP0, dInfinity) ? !Geometry.equals(this.Start.X, lOther.Start.X) : !Geometry.equals(dP2, dP3)) 
 				{	// paralel but not collinear
 					return false;
 				}
@@ -277,7 +277,7 @@ namespace Easy.Shapes
 				{	
 					// two vertical collinear lines
 					if (!(Math.Min(this.Start.Y,this.End.Y)<Math.Max(lOther.Start.Y,lOther.End.Y) 
-						|| Math.Max(this.Start.Y,this.End.Y)>Math.Min(lOther.Start.Y,lOther.End.Y)))
+						&& Math.Max(this.Start.Y,this.End.Y)>Math.Min(lOther.Start.Y,lOther.End.Y)))
 						return false;
 					double dT = this.Start.Y+this.End.Y+lOther.Start.Y+lOther.End.Y
 						-Geometry.Min(this.Start.Y, this.End.Y, lOther.Start.Y, lOther.End.Y)
@@ -289,7 +289,7 @@ namespace Easy.Shapes
 				{	
 					// two collinear lines
 					if (!(Math.Min(this.Start.X,this.End.X)<Math.Max(lOther.Start.X,lOther.End.X) 
-						|| Math.Max(this.Start.X,this.End.X)>Math.Min(lOther.Start.X,lOther.End.X)))
+						&& Math.Max(this.Start.X,this.End.X)>Math.Min(lOther.Start.X,lOther.End.X)))
 						return false;
 					double dT =this.Start.X+this.End.X+lOther.Start.X+lOther.End.X
 						-Geometry.Min(this.Start.X, this.End.X, lOther.Start.X, lOther.End.X)

@@ -203,7 +203,7 @@ namespace Easy.Shapes
 
                         l.Start = pl[i];
                         if (i == pl.Count - 1)
-                            l.End = pl[0];
+                            l.End = pl[pl.IsClosed() ? 1 : 0];
                         else
                             l.End = pl[i+1];
                         v = l.computePointOnLine(_dPrecìsion * 2 / l.GetLength());
@@ -474,7 +474,7 @@ namespace Easy.Shapes
             lv.Add(this[0]);
             dDesiredLength += dDistance;
 
-            for (int i = 0; i < Count - 1; i++)
+            for (int i = 0; i < Count - 1 && dDesiredLength < GetLength() - dDistance / 2; i++)
             {
                 v.Set(this[i], this[i+1]);
 
@@ -1059,7 +1059,7 @@ namespace Easy.Shapes
 
                 for (int i = 0; i < ll.Count; i++)
                 {
-                    if (ll[i].GetPerpendicular(v, out vCandidate))
+                    if (ll[i].ProjectPerpendicular(v, out vCandidate))
                     {
                         dCurrentDistance = vCandidate.DistanceTo(v);
                         if (dCurrentDistance < dClosestDistance)
@@ -1180,8 +1180,8 @@ namespace Easy.Shapes
                         continue;
                     }
 
-                    dCurrentDistance = lTest.DistanceTo(this[i - 1], true);
-                    if (dCurrentDistance >= dMargin)
+                    dCurrentDistance = lTest.DistanceTo(this[j], true);
+                    if (dCurrentDistance < dMargin)
                         continue;
 
                     bFound = true;
@@ -1275,8 +1275,7 @@ namespace Easy.Shapes
             foreach (Vertex vCurrent in this)
             {
                 v.Set(vOrigin, vCurrent);
-                v.SetLength(v.GetLength() * dFactor);
-                vCurrent.Set(v);
+                vCurrent.Set(vOrigin + v * dFactor);
             }
         }
 

@@ -168,8 +168,6 @@ namespace Easy.Shapes
 		{
 			Line lOne = new Line();
 			Vertex vOne, vTwo, vPerpendicular, vPerpendicularMax, vMax;
-			vPerpendicularMax = null;
-			vMax = null;
 			vOne =null;
 			int griLineIndexIntersect;
 			int griLineIndexCurrent;
@@ -190,6 +188,8 @@ namespace Easy.Shapes
 				griLineIndexEnd = plOriginal.GetFirstMatchingPoint(vTwo);
 				lOne.Set(vOne,vTwo);
 				dDistanceMax=double.MinValue;
+				vPerpendicularMax = null;
+				vMax = null;
 
 				// Iterate through original line segments between the
 				// simplified points
