@@ -126,11 +126,24 @@ namespace Tests
                 Assert.Equal(ESlideShowItemPlayer.ItemType.IMAGE, player.LastPlayedItemType);
                 Assert.True(pictureBox.Visible);
             });
+
+            // in the player form the video panel follows the form when it is resized (maximized)
+            Ui.Run(() =>
+            {
+                KeyedFormPlayer form = new KeyedFormPlayer(new SlideShow("video", new List<string> { lsPaths[1] }, 200), bUseMediaPlayer);
+                form.Show();
+                form.Size = new Size(640, 480);
+                Pump(() => form.ItemPlayer.IsPlayingMovie, 5000);
+                Control panelVideo = form.Controls.Find("panelVideo", true)[0];
+                Assert.True(panelVideo.Visible);
+                Assert.Equal(form.ClientSize, panelVideo.Size);
+                form.Press(Keys.Escape);
+            });
         }
 
         class KeyedFormPlayer : FormPlayer
         {
-            public KeyedFormPlayer(SlideShow show) : base(show, false) { }
+            public KeyedFormPlayer(SlideShow show, bool bUseMediaPlayer = false) : base(show, bUseMediaPlayer) { }
 
             public void Press(Keys key)
             {

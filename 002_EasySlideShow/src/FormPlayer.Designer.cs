@@ -50,6 +50,9 @@ namespace EasySlideShow
             // 
             // panelVideo
             // 
+            this.panelVideo.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right)));
             this.panelVideo.Controls.Add(this.mediaPlayer);
             this.panelVideo.Location = new System.Drawing.Point(0, 0);
             this.panelVideo.Name = "panelVideo";
