@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Printing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Easy.IO;
@@ -289,31 +289,80 @@ namespace Tests
         }
 
         [Fact]
-        public void PrintedPageHoldsHeadersRowsAndPageNumber()
+        public void FindWithinASelectedBlock()
         {
-            string[][] aasRows = new string[80][];
-            for (int i = 0; i < aasRows.Length; i++)
-                aasRows[i] = new[] { i.ToString(), "row", "" };
-            WithGrid(aasRows, grid =>
+            WithGrid(Rows, grid =>
             {
-                DGVPrinter printer = new DGVPrinter();
-                printer.PageNumbers = true;
-                printer.PorportionalColumns = true;
-                try { printer.PrintNoDisplay(grid); }
-                catch (InvalidPrinterException) { } // no printer here; the pages are drawn below
-                MethodInfo printPage = typeof(DGVPrinter).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance);
-                using (Bitmap bitmap = new Bitmap(850, 1100))
-                using (Graphics g = Graphics.FromImage(bitmap))
+                grid.ClearSelection();
+                for (int i = 0; i < 3; i++)
                 {
-                    g.Clear(Color.White);
-                    PrintPageEventArgs e = new PrintPageEventArgs(g, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), new PageSettings());
-                    printPage.Invoke(printer, new object[] { null, e });
-                    Assert.True(e.HasMorePages);
-                    Assert.Equal(Color.LightGray.ToArgb(), bitmap.GetPixel(102, 103).ToArgb()); // header cell
-                    Assert.Equal(Color.Black.ToArgb(), bitmap.GetPixel(750, 150).ToArgb());     // right edge of the last column
-                    Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(760, 150).ToArgb());
+                    grid.Rows[i].Cells[1].Selected = true;
+                    grid.Rows[i].Cells[2].Selected = true;
                 }
+                int iRow, iColumn;
+                Assert.Equal(0, grid.Find("z", false, false, false, out iRow, out iColumn));
+                Assert.Equal(new[] { 2, 2 }, new[] { iRow, iColumn });
+                Assert.Equal(-1, grid.Find("2", false, false, false, out iRow, out iColumn)); // column 0 is left of the block
             });
+        }
+
+        [Fact]
+        public void UndoAfterDeletingEveryRow()
+        {
+            WithGrid(Rows, grid =>
+            {
+                grid.AllowUserToAddRows = false;
+                foreach (DataGridViewRow row in grid.Rows)
+                    row.Selected = true;
+                grid.OnDeleteRows(0);
+                Assert.Equal(0, grid.RowCount);
+                grid.Undo();
+                grid.Undo();
+                grid.Undo();
+                Assert.Equal(3, grid.RowCount);
+                Assert.Equal(new[] { "3", "1", "2" }, new[] { grid.GetValue(0, 0), grid.GetValue(1, 0), grid.GetValue(2, 0) });
+                grid.SetCellValueUndoRedo(grid.Rows[0].Cells[0], "4");
+                Assert.True(grid.UndoRedoManager.CanUndo());
+            });
+        }
+
+        [Fact]
+        public void PrintPutsHeadersCellsAndPageNumberOnThePage()
+        {
+            string sPdfFolder = Environment.GetEnvironmentVariable("PRINT_PDF_FOLDER");
+            Assert.False(string.IsNullOrEmpty(sPdfFolder), "tests/run.sh sets up the PDF printer");
+            DateTime start = DateTime.Now;
+            WithGrid(Rows, grid =>
+            {
+                Timer timer = new Timer { Interval = 200 };
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms)
+                        if (form.Modal && form.AcceptButton != null)
+                        {
+                            timer.Stop();
+                            form.AcceptButton.PerformClick();
+                            return;
+                        }
+                };
+                timer.Start();
+                grid.Print();
+                timer.Stop();
+            });
+            string sPdf = null;
+            for (int i = 0; i < 100 && sPdf == null; i++, System.Threading.Thread.Sleep(200))
+                foreach (string sFile in System.IO.Directory.Exists(sPdfFolder) ? System.IO.Directory.GetFiles(sPdfFolder, "*.pdf") : new string[0])
+                    if (System.IO.File.GetLastWriteTime(sFile) >= start.AddSeconds(-1) && new System.IO.FileInfo(sFile).Length > 0)
+                        sPdf = sFile;
+            Assert.NotNull(sPdf);
+            System.Threading.Thread.Sleep(500);
+            System.Diagnostics.Process pdftotext = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "-layout \"" + sPdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            string sText = pdftotext.StandardOutput.ReadToEnd();
+            pdftotext.WaitForExit();
+            Assert.Matches(@"a\s+b\s+c", sText);
+            Assert.Matches(@"3\s+Apple pie\s+x", sText);
+            Assert.Matches(@"2\s+pear\s+z", sText);
+            Assert.Contains("Page 1", sText);
         }
     }
 
@@ -397,6 +446,20 @@ namespace Tests
         }
 
         [Fact]
+        public void RecentFilesLabelModeShortensALongPath()
+        {
+            string sPath = "/tmp/" + new string('x', 100) + "/recent/holidays-20longshow.ess";
+            WithRecentFiles(new List<string> { sPath }, true, recent =>
+            {
+                Label label = LabelAt(recent, 0);
+                Assert.StartsWith("/tmp/xx", label.Text);
+                Assert.EndsWith("...holidays-20longshow.ess", label.Text);
+                using (Graphics g = recent.CreateGraphics())
+                    Assert.True(g.MeasureString(label.Text, label.Font).Width < recent.Width);
+            });
+        }
+
+        [Fact]
         public void RecentFilesWithoutFilesShowsText()
         {
             WithRecentFiles(new List<string>(), true, recent =>
@@ -417,10 +480,10 @@ namespace Tests
                 ListBox list = (ListBox)recent.Controls["lbxRecentFiles"];
                 Assert.True(list.Visible);
                 Assert.False(LabelAt(recent, 0).Visible);
-                int iTwo = list.Items.IndexOf("/data/two.ess");
-                Rectangle r = list.GetItemRectangle(iTwo);
+                Assert.Equal(new object[] { "/data/one.ess", "/data/two.ess" }, list.Items.Cast<object>());
+                Rectangle r = list.GetItemRectangle(0);
                 recent.OnMouseMove(list, new Point(r.X + 5, r.Y + r.Height / 2));
-                Assert.Equal(iTwo, list.SelectedIndex);
+                Assert.Equal("/data/one.ess", list.SelectedItem);
                 recent.OnMouseMove(list, new Point(r.X + 5, list.Height + 100));
                 Assert.Equal(-1, list.SelectedIndex);
             });

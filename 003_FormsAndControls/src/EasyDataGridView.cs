@@ -323,9 +323,10 @@ namespace FormsAndControls
             }
             else if (SelectedRows.Count == Rows.Count)
             {
-                foreach (DataGridViewRow row in Rows)
+                // the last row is recorded first, so the first Undo inserts row 0 into the empty grid
+                for (int i = Rows.Count - 1; i >= 0; i--)
                 {
-                    undoRedoManager.OnDeleteRow(row);
+                    undoRedoManager.OnDeleteRow(Rows[i]);
                 }
                 Rows.Clear();
             }
@@ -954,6 +955,11 @@ namespace FormsAndControls
             else
             {
                 GetRowColumnMinMax(Cells, out iRowMin, out iColumnMin, out iRowMax, out iColumnMax);
+                // the block is searched row by row, from its first column to its last (inclusive)
+                int iResult = iRowFound = iColumnFound = -1;
+                for (int iRow = iRowMin; iResult == -1 && iRow <= iRowMax; iRow++)
+                    iResult = Find(sFindWhat, bCaseSensitive, bWholeWord, false, bUseExpressions, iRow, iColumnMin, iRow + 1, iColumnMax + 1, out iRowFound, out iColumnFound);
+                return iResult;
             }
 
 

@@ -96,6 +96,7 @@ namespace FormsAndControls
                 SetLabelVisible(false);
             }
 
+            this.lbxRecentFiles.Items.Clear();
             foreach (string str in _lsRecentFiles)
             {
                 this.lbxRecentFiles.Items.Add(str);
@@ -250,7 +251,7 @@ namespace FormsAndControls
             string txt;
             int iAddIndex = 0;
             SizeF size;
-            txt = string.Format("{0}...", Path.GetFileName(strPath));
+            txt = string.Format("...{0}", Path.GetFileName(strPath));
 
             size = g.MeasureString(txt, lbl.Font);
             width = (int)size.Width;
@@ -264,7 +265,7 @@ namespace FormsAndControls
             }
             if (iAddIndex > 0)
             {
-                txt.Remove(iAddIndex, 1);
+                txt = txt.Remove(iAddIndex - 1, 1);
             }
 
             return txt;

@@ -56,10 +56,7 @@ public class DGVPrinter
         StringFormat pageNumberFormat = new StringFormat(SubTitleFormatFlags) { Alignment = StringAlignment.Far };
         if (PageNumbers)
         {
-            RectangleF rectPageNumber = PageNumberInHeader
-                ? new RectangleF(bounds.Left, fTop, bounds.Width, fLineHeight)
-                : new RectangleF(bounds.Left, bounds.Bottom - fLineHeight, bounds.Width, fLineHeight);
-            g.DrawString("Page " + iPage, font, Brushes.Black, rectPageNumber, pageNumberFormat);
+            DrawText(g, "Page " + iPage, font, bounds.Right, PageNumberInHeader ? fTop : bounds.Bottom - fLineHeight, pageNumberFormat);
             if (PageNumberInHeader)
                 fTop += fLineHeight;
             else
@@ -67,8 +64,8 @@ public class DGVPrinter
         }
 
         float[] afWidths = GetColumnWidths(bounds.Width);
-        StringFormat headerFormat = new StringFormat(StringFormatFlags.NoWrap) { Alignment = HeaderCellAlignment, Trimming = StringTrimming.EllipsisCharacter };
-        StringFormat cellFormat = new StringFormat(StringFormatFlags.NoWrap) { Trimming = StringTrimming.EllipsisCharacter };
+        StringFormat headerFormat = new StringFormat(StringFormatFlags.NoWrap) { Alignment = HeaderCellAlignment };
+        StringFormat cellFormat = new StringFormat(StringFormatFlags.NoWrap);
 
         DrawLine(g, font, bounds.Left, fTop, fLineHeight, afWidths, i => dataGridView.Columns[i].HeaderText, headerFormat, true);
         fTop += fLineHeight;
@@ -115,8 +112,19 @@ public class DGVPrinter
             if (bHeader)
                 g.FillRectangle(Brushes.LightGray, cell);
             g.DrawRectangle(Pens.Black, cell.X, cell.Y, cell.Width, cell.Height);
-            g.DrawString(getText(i), font, Brushes.Black, cell, format);
+            float fTextX = format.Alignment == StringAlignment.Near ? cell.Left : format.Alignment == StringAlignment.Far ? cell.Right : cell.Left + cell.Width / 2;
+            DrawText(g, getText(i), font, fTextX, cell.Top + 2, format);
             fX += afWidths[i];
         }
+    }
+
+    // On a printer page Mono's libgdiplus draws no text into a layout rectangle one line high, and
+    // takes a point's coordinates in printer points whatever the page unit; the world transform it
+    // applies. So the text is drawn at the origin, moved to its place.
+    private static void DrawText(Graphics g, string sText, Font font, float fX, float fY, StringFormat format)
+    {
+        g.TranslateTransform(fX, fY);
+        g.DrawString(sText, font, Brushes.Black, 0, 0, format);
+        g.TranslateTransform(-fX, -fY);
     }
 }
