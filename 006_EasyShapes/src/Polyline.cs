@@ -466,15 +466,16 @@ namespace Easy.Shapes
             double dCurrentLength = 0;
             double dDesiredLength = 0;
             Vector v = new Vector();
+            double dLength = GetLength();
 
-            dDistance = GetLength()/(iNPoints - 1);
+            dDistance = dLength/(iNPoints - 1);
             if (dDistance <= 0)
                 return;
 
             lv.Add(this[0]);
             dDesiredLength += dDistance;
 
-            for (int i = 0; i < Count - 1 && dDesiredLength < GetLength() - dDistance / 2; i++)
+            for (int i = 0; i < Count - 1 && dDesiredLength < dLength - dDistance / 2; i++)
             {
                 v.Set(this[i], this[i+1]);
 
