@@ -433,6 +433,17 @@ namespace Tests
             new PolylineManipulator().SimplifyThroughPoints(0.5, true, ref plBump);
             Assert.Equal(103, Math.Abs(plBump.GetArea()), 6);
             Assert.Contains(plBump, v => v.Equals(new Vertex(10, 10), 1e-9));
+
+            // the last segment is kept and pushed out too
+            Polyline plOpen = new Polyline(new List<Vertex> { new Vertex(0, 0), new Vertex(5, -0.5), new Vertex(10, 0), new Vertex(10, 10), new Vertex(5, 10.5), new Vertex(0, 10) });
+            new PolylineManipulator().SimplifyThroughPoints(1, true, ref plOpen);
+            Assert.Contains(plOpen, v => v.Equals(new Vertex(0, 10.5), 1e-9));
+            Assert.Equal(110, Math.Abs(plOpen.GetArea()), 6);
+
+            // a closing vertex given twice leaves a part whose ends meet: it ends and keeps the far corners
+            Polyline plTwice = new Polyline(new List<Vertex> { new Vertex(0, 0), new Vertex(10, 0), new Vertex(10, 10), new Vertex(0, 10), new Vertex(0, 0), new Vertex(0, 0) });
+            Assert.True(System.Threading.Tasks.Task.Run(() => new PolylineManipulator().SimplifyThroughPoints(1, false, ref plTwice)).Wait(5000));
+            Assert.Equal(100, Math.Abs(plTwice.GetArea()), 6);
         }
 
         [Fact]

@@ -351,6 +351,7 @@ namespace Easy.Shapes
             double dAreaSmallest = double.MaxValue;
 
             bSmallest = GetBounds();
+            dAreaSmallest = bSmallest.GetArea();
             // Use a copy of the original polyline to not destroy it
             plOriginal = (Polyline)this.Clone();
 

@@ -31,8 +31,8 @@ namespace Easy.Shapes
 				EmptyPolyline = (Polyline)pl.Clone();
 			}
 			bClosed = pl.IsClosed();
-			if (bClosed) pl.RemoveAt(pl.Count-1);
 			if(pl.Count<3) return;
+			if (bClosed) pl.RemoveAt(pl.Count-1);
 			InitMembers(pl);
 			dTolerance *= dTolerance;
 
@@ -72,7 +72,16 @@ namespace Easy.Shapes
 				} 
 				else 
 				{
-					StackAdd(i,j);
+					// The segment's ends meet: look for the point furthest from them
+					for (int k=i+1;k<j;k++)
+					{
+						e = (a-pl[k].X)*(a-pl[k].X) + (b-pl[k].Y)*(b-pl[k].Y);
+						if(e>f)
+						{
+							f=e;
+							g=k;
+						}
+					}
 				}
 
 				// If there is a shorter distance to segment is found, then we toggle the 
@@ -224,13 +233,13 @@ namespace Easy.Shapes
 			} // Do for all points of the polyline
 			if(aVectorTab.Count > 0)
 			{
-				for(griLineIndexCurrent=0;griLineIndexCurrent<pl.Count-2;griLineIndexCurrent++)
+				for(griLineIndexCurrent=0;griLineIndexCurrent<pl.Count-1;griLineIndexCurrent++)
 				{
 					plOutsidePolyLine.Add((Vertex)pl[griLineIndexCurrent].Clone());
 					plOutsidePolyLine.Add((Vertex)pl[griLineIndexCurrent+1].Clone());
 				}
 				// Translate each segment by its own vector
-				for(griLineIndexCurrent=0;griLineIndexCurrent<aVectorTab.Count-1;griLineIndexCurrent++)
+				for(griLineIndexCurrent=0;griLineIndexCurrent<aVectorTab.Count;griLineIndexCurrent++)
 				{
 					int defaultDescriptorIndex = griLineIndexCurrent * 2;
 					plOutsidePolyLine[defaultDescriptorIndex].Translate((Vector)aVectorTab[griLineIndexCurrent]);

@@ -229,9 +229,9 @@ namespace Easy.Shapes
 		}
 		public void Normalize()
 		{
-			float fMagnitude = this.Magnitude;
-			X /= fMagnitude;
-			Y /= fMagnitude;
+			double dMagnitude = Math.Sqrt((X*X)+(Y*Y));
+			X /= dMagnitude;
+			Y /= dMagnitude;
 		}
 		public double DotProduct(Vector vector)
 		{
