@@ -101,6 +101,12 @@ namespace Tests
             Assert.True(sw.TimeSpan > tsFirst);
             sw.Reset();
             Assert.Equal(TimeSpan.Zero, sw.TimeSpan);
+            // a reset while running counts from the reset on
+            sw.Start();
+            Thread.Sleep(300);
+            sw.Reset();
+            sw.Stop();
+            Assert.True(sw.TimeSpan.TotalMilliseconds < 200);
         }
 
         [Fact]
@@ -122,6 +128,10 @@ namespace Tests
             Assert.False(reader.GetColumn("missing", out ls));
             Assert.Equal("", reader.GetCell(1, 5));
             Assert.False(new CSVReader(sPath + ".missing").ReadAllData());
+            // a file that another stream holds open for writing is still read
+            using (new FileStream(sPath, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+                Assert.True(reader.ReadAllData());
+            Assert.Equal(3, reader.RowCount);
         }
 
         [Fact]
@@ -135,6 +145,9 @@ namespace Tests
             List<string> lsColumn;
             reader.GetColumn(2, out lsColumn);
             Assert.Equal(new List<string> { "say \"hi\"", "" }, lsColumn);
+            reader.SetContent("d,e");
+            Assert.Equal(1, reader.RowCount);
+            Assert.Equal(new[] { "d", "e" }, ReadRow(reader, 0));
         }
 
         static string[] ReadRow(CSVReader reader, int iRow)

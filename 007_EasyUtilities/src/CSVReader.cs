@@ -29,6 +29,7 @@ namespace Easy.Utilities
         
 		public void SetContent( string sCSVContent )
 		{
+		    _llsCsvData.Clear();
 		    string[] test  = sCSVContent.Split('\n');
             List<string> slist = GetStringList(test);
             SetCSVDataWP7(slist);
@@ -75,7 +76,7 @@ namespace Easy.Utilities
 			_llsCsvData.Clear();
 			
 			if( !File.Exists( _sFilePathCsv ) ) return false;
-            FileStream fileStream = new FileStream(_sFilePathCsv, FileMode.Open);
+            FileStream fileStream = new FileStream(_sFilePathCsv, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             reader = new StreamReader(fileStream);
 			List<string> sLineElements;
 				// Read data lines until EOF

@@ -17,6 +17,7 @@ namespace Easy.Utilities
         public StopWatch()
         {
             _ts = new TimeSpan();
+            _dtStart = DateTime.Now;
         }
         #endregion
         #region Properties
@@ -54,6 +55,7 @@ namespace Easy.Utilities
         public void Reset()
         {
             _ts = new TimeSpan();
+            _dtStart = DateTime.Now;
         }
         #endregion
 
