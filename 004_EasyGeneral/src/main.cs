@@ -80,11 +80,13 @@ namespace Easy.General
       {
         return false;
       }
-      if (bWaitForExit)
+      if (bWaitForExit && pr != null)
       {
         pr.WaitForExit();
         iExitCode = pr.ExitCode;
       }
+      if (pr != null)
+        pr.Dispose();
       #endregion
       return true;
     }
