@@ -136,11 +136,13 @@ namespace Tests
         {
             string sImage = Path.Combine(LocalServer.NewFolder(), "logo.jpg");
             File.WriteAllBytes(sImage, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
+            string sPng = Path.Combine(LocalServer.NewFolder(), "icon.png");
+            File.WriteAllBytes(sPng, new byte[] { 0x89, 0x50, 0x4E, 0x47 });
             string sError;
             LocalServer smtp;
             using (smtp = new LocalServer(2525, "-m smtpd -n -c DebuggingServer 127.0.0.1:2525"))
             {
-                Assert.True(Email.SendHtml(Settings(2525), "<html><body>\n<img src=\"" + sImage + "\" alt=\"logo\">\n</body></html>", out sError), sError);
+                Assert.True(Email.SendHtml(Settings(2525), "<html><body>\n<img src=\"" + sImage + "\" alt=\"logo\">\n<img src=\"" + sPng + "\">\n</body></html>", out sError), sError);
             }
             Assert.Contains("Subject: Report", smtp.Output);
             Assert.Contains("src=3D\"cid:Cid0\"", smtp.Output); // quoted-printable
@@ -148,14 +150,22 @@ namespace Tests
             Assert.Contains("image/jpeg", smtp.Output);
             Assert.Contains(Convert.ToBase64String(new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 }), smtp.Output);
             Assert.DoesNotContain(sImage, smtp.Output);
+            // an image type that is not listed goes as plain data, not as the type of the image before it
+            Assert.Contains("Content-ID: <Cid1>", smtp.Output, StringComparison.OrdinalIgnoreCase);
+            Assert.Contains("application/octet-stream", smtp.Output);
         }
 
         [Fact]
-        public void SendHtmlReportsUnreachableServer()
+        public void SendHtmlReportsUnreachableServerAndInvalidRecipients()
         {
             string sError;
             Assert.False(Email.SendHtml(Settings(2527), "<p>hi</p>", out sError));
             Assert.Contains("Mail could not be sent.", sError);
+
+            Email.EmailSettings es = Settings(2527);
+            es.sEmailAddressTo = "bad@";
+            Assert.False(Email.SendHtml(es, "<p>hi</p>", out sError));
+            Assert.Contains("bad@", sError);
         }
 
         [Fact]

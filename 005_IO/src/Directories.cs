@@ -15,7 +15,7 @@ namespace IO
             string[] arrFolders = sFolder.Split(Path.DirectorySeparatorChar);
             int nInd;
 
-            if (arrFolders.Length > 1)
+            if (arrFolders.Length > 0)
             {
                 for (nInd = 0; nInd < arrFolders.Length; nInd++)
                 {

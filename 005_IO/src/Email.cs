@@ -59,14 +59,16 @@ namespace IO
                 avHTML.LinkedResources.Add(lres);   // Add linked resources to alternate view
             }
 
-            return SendMail(es, mm, out sErrorMessage);
+            bool bSent = SendMail(es, mm, out sErrorMessage);
+            mm.Dispose();   // closes the linked resources' image files
+            return bSent;
         }
 
         private static bool SendMail(EmailSettings s, MailMessage mm, out string sErrorMessage)
         {
             SmtpClient mc = new SmtpClient();
             int nPort;
-            List<string> lsEmailAddresses, lsValidEmailAddresses;
+            List<string> lsEmailAddresses, lsInvalidEmailAddresses;
 
             List<string> sEmailAddresses = new List<string>();
 
@@ -95,11 +97,13 @@ namespace IO
                 sEmailAddresses.Clear();
                 sEmailAddresses.Add(s.sEmailAddressTo);
 
-                CheckForInvalidEmailAddresses(sEmailAddresses, out lsEmailAddresses, out lsValidEmailAddresses); // check for invalid email addresses
+                CheckForInvalidEmailAddresses(sEmailAddresses, out lsEmailAddresses, out lsInvalidEmailAddresses); // check for invalid email addresses
 
-                if (lsEmailAddresses.Count == 0)
+                if (lsEmailAddresses.Count == 0 || lsInvalidEmailAddresses.Count > 0)
                 {
-                    return (true);
+                    sErrorMessage = "Invalid or missing addresses: " + string.Join(", ", lsInvalidEmailAddresses);
+                    sErrorMessage += "\nCheck the Addresses parameters.";
+                    return (false);
                 }
 
                 // Set email settings according to task
@@ -163,6 +167,7 @@ namespace IO
                         sSrc = sLine.Substring(nPosTemp1 + 1, nPosTemp2 - (nPosTemp1 + 1));
 
                         sPath = Path.Combine(sWebURL, sSrc);
+                        sMediaType = MediaTypeNames.Application.Octet;   // for extensions not listed below
 
                         if (Path.GetExtension(sPath).Equals(".htm", StringComparison.CurrentCultureIgnoreCase))
                         {

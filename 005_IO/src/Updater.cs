@@ -110,6 +110,11 @@ namespace IO
                 return (false);
             }
 
+            if (System.IO.Path.GetFileName(sParts[2]) != sParts[2])
+            {
+                return (false);     // the file must stay in the temporary folder
+            }
+
             if (!m_ftp.Download(System.IO.Path.GetTempPath(), sParts[1], sParts[2]))
             {
                 return (false);
