@@ -130,13 +130,20 @@ namespace Tests
             // in the player form the video panel follows the form when it is resized (maximized)
             Ui.Run(() =>
             {
-                KeyedFormPlayer form = new KeyedFormPlayer(new SlideShow("video", new List<string> { lsPaths[1] }, 200), bUseMediaPlayer);
+                KeyedFormPlayer form = new KeyedFormPlayer(new SlideShow("video", new List<string> { lsPaths[1], lsPaths[0] }, 200), bUseMediaPlayer);
                 form.Show();
                 form.Size = new Size(640, 480);
-                Pump(() => form.ItemPlayer.IsPlayingMovie, 5000);
+                Pump(() => ((ISlideShowItemMovie)form.ItemPlayer[0]).IsPlaying(), 5000);
                 Control panelVideo = form.Controls.Find("panelVideo", true)[0];
                 Assert.True(panelVideo.Visible);
                 Assert.Equal(form.ClientSize, panelVideo.Size);
+                // a paused video holds the show until it is continued and has played to its end
+                form.Press(Keys.Space);
+                Pump(() => false, 1500);
+                Assert.Equal(0, form.CurrentItem);
+                form.Press(Keys.Space);
+                Pump(() => form.CurrentItem == 1, 5000);
+                Assert.Equal(1, form.CurrentItem);
                 form.Press(Keys.Escape);
             });
         }

@@ -3,8 +3,8 @@
  * showing pictures in the picture box and videos on the shared video panel. AddItem turns each
  * path into a picture item or a video item backed by VLC or Windows Media Player, and
  * SetSlideShowItems reports whether any video failed. Start sets the timer interval and shows the
- * first item. Each tick then calls ShowNext unless a video is still playing. ShowNext,
- * ShowPrevious, Pause, Continue and Stop all act on the item at the cursor, and reaching the last
+ * first item. Each tick then calls ShowNext unless the show is paused or a video is still playing.
+ * ShowNext, ShowPrevious, Pause, Continue and Stop all act on the item at the cursor, and reaching the last
  * index raises OnEndReached and stops the timer.
  */
 using System;
@@ -347,12 +347,12 @@ namespace EasySlideShow
         /// <param name="e"></param>
         private void OnTimer_Tick(object sender, EventArgs e)
         {
-            // don't go to the next item while a movie is still playing
-            if(GetCurrentMoviePlaying() != null && GetCurrentMoviePlaying().IsPlaying())
+            // don't go to the next item while the show is paused or a movie is still playing
+            if(_bPaused || (GetCurrentMoviePlaying() != null && GetCurrentMoviePlaying().IsPlaying()))
             {
-                // The timer keeps running while a video plays. The next item therefore comes on
-                // the first tick after the video stops, and a video longer than the interval only
-                // delays the advance.
+                // The timer keeps running while a video plays or is paused. The next item
+                // therefore comes on the first tick after the video stops, and a video longer
+                // than the interval only delays the advance.
                 return;
             }
             ShowNext();
