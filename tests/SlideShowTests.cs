@@ -268,6 +268,14 @@ namespace Tests
             Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(sNewShow), "Items", "more", "b.jpg")));
             copy.Save();
             Assert.All(new SlideShow(sNewShow).AbsoluteFilePathList, sPath => Assert.True(File.Exists(sPath), sPath));
+
+            // a relative show is copied from its own folder, over a show already in the target file
+            string sThird = Path.Combine(LocalServer.NewFolder(), "third.ess");
+            File.WriteAllText(sThird, "1000\n/old/x.png");
+            SlideShow copyOfCopy = new SlideShow(sNewShow).Copy(sThird, true);
+            Assert.Equal(new List<string> { "./Items/a.png", "./Items/more/b.jpg" }, copyOfCopy.FileList);
+            Assert.All(copyOfCopy.AbsoluteFilePathList, sPath => Assert.True(File.Exists(sPath), sPath));
+            Assert.Empty(new SlideShow("none", new List<string>(), 1000).Copy(sThird, true).FileList);
         }
 
         [Fact]

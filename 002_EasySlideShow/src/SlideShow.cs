@@ -111,9 +111,12 @@ namespace EasySlideShow
         /// </summary>
         private string GetEqualPart()
         {
-            var result = Enumerable.Range(0, FileList.Min(s => s.Length)).Reverse()
-                 .Select(len => new { len, possibleMatch = FileList.First().Substring(0, len) })
-                 .Where(x => FileList.All(f => f.StartsWith(x.possibleMatch)))
+            List<string> lsFiles = AbsoluteFilePathList;
+            if (lsFiles.Count == 0)
+                return "";
+            var result = Enumerable.Range(0, lsFiles.Min(s => s.Length)).Reverse()
+                 .Select(len => new { len, possibleMatch = lsFiles.First().Substring(0, len) })
+                 .Where(x => lsFiles.All(f => f.StartsWith(x.possibleMatch)))
                  .Select(x => x.possibleMatch);
 
             // An empty prefix makes GetDirectoryName throw, and the catch turns that into an empty
@@ -188,6 +191,7 @@ namespace EasySlideShow
         internal SlideShow Copy(string sPath, bool bAsRelative)
         {
             SlideShow ss = new SlideShow(sPath);
+            ss.FileList.Clear();    // a show already in that file is replaced, not added to
             ss.Name = this.Name;
             ss.Time = this.Time;
             string sNewFilePath;
@@ -195,7 +199,7 @@ namespace EasySlideShow
             string sEqualPart = GetEqualPart();  //* Parte comun de todos los ficheros del slideShow
 
             int i = 0;
-            foreach (var sFilePath in this.FileList)            
+            foreach (var sFilePath in this.AbsoluteFilePathList)            
             {                
                 // With no common folder (empty or null), the whole path is kept with the drive
                 // colon removed, so C:\Pics\1.jpg ends up under Items\C\Pics; otherwise the shared
