@@ -204,6 +204,21 @@ namespace Tests
         }
 
         [Fact]
+        public void TabControlExRebuildsItsHandleFromOneToTwoPages()
+        {
+            Ui.Run(() =>
+            {
+                using (TabControlEx tabs = new TabControlEx())
+                {
+                    tabs.TabPages.Add("one");
+                    IntPtr handle = tabs.Handle;
+                    tabs.TabPages.Add("two");
+                    Assert.NotEqual(handle, tabs.Handle);
+                }
+            });
+        }
+
+        [Fact]
         public void FormPlayerWithEmptyShow()
         {
             Ui.Run(() =>

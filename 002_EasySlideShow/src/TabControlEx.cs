@@ -15,17 +15,14 @@ namespace EasySlideShow
         private int mPages;
         private void checkOnePage()
         {
-            if(IsHandleCreated)
+            // The count is recorded on every change, also before the handle exists. Once it
+            // exists, going from 1 to 2 tabs or from 2 to 1 recreates the handle, while going
+            // from 2 to 3 does not.
+            int pg = mPages;
+            mPages = this.TabCount;
+            if(IsHandleCreated && (pg == 1 && mPages > 1 || pg > 1 && mPages == 1))
             {
-                // mPages starts at 0, so the first check only records the count. After that, going
-                // from 1 to 2 tabs or from 2 to 1 recreates the handle, while going from 2 to 3
-                // does not.
-                int pg = mPages;
-                mPages = this.TabCount;
-                if(pg == 1 && mPages > 1 || pg > 1 && mPages == 1)
-                {
-                    RecreateHandle();
-                }
+                RecreateHandle();
             }
         }
         protected override void OnControlAdded(ControlEventArgs e)
