@@ -25,6 +25,7 @@ namespace EasySlideShow
             // which Mono draws also for a 24-bit file, is made.
             if (_pictureBox.Image != null)
                 _pictureBox.Image.Dispose();
+            _pictureBox.Image = null;   // a file that fails to load leaves no disposed bitmap behind
             using (Image image = Image.FromFile(PathSource))
                 _pictureBox.Image = new Bitmap(image);
             _pictureBox.Refresh();

@@ -45,7 +45,7 @@ namespace EasySlideShow
 
         public void Hide()
         {
-            if (IsPlaying())            
+            if (_mediaPlayer.playState != WMPPlayState.wmppsStopped)   // also while opening or buffering
                 Stop();
             
             if (_panel.Visible)
