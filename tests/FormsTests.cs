@@ -100,6 +100,8 @@ namespace Tests
 
                 grid.ReplaceInCellValue(6, 0, 1, "pie", "cake");
                 Assert.Equal("Apple cake", grid.GetValue(0, 1));
+                grid.ReplaceInCellValue(0, 0, 1, "Apple", "Cherry");
+                Assert.Equal("Cherry cake", grid.GetValue(0, 1));
             });
         }
 
@@ -113,6 +115,10 @@ namespace Tests
                 grid.Rows[0].Cells[1].Selected = true;
                 grid.OnCopy();
                 Assert.Equal("3\tApple pie", Clipboard.GetText().Trim());
+                // copy with nothing selected keeps what was copied last
+                grid.ClearSelection();
+                grid.OnCopy();
+                Assert.Equal("3\tApple pie", Clipboard.GetText().Trim());
 
                 Clipboard.SetText("7\t8\n9\t10\n11\t12");
                 grid.ClearSelection();
@@ -123,6 +129,16 @@ namespace Tests
                 Assert.Equal(new[] { "x", "8", "10", "12" }, Column(grid, 2));
                 grid.Undo();
                 Assert.Equal(new[] { "Apple pie", "apple", "pear" }, Column(grid, 1));
+
+                // pasted into cells selected in one row, the words go left to right whatever the selection order
+                Clipboard.SetText("a\tb\tc");
+                grid.ClearSelection();
+                grid.Rows[1].Cells[2].Selected = true;
+                grid.Rows[1].Cells[0].Selected = true;
+                grid.Rows[1].Cells[1].Selected = true;
+                grid.OnPaste(1, 0);
+                Assert.Equal(new[] { "a", "b", "c" }, new[] { grid.GetValue(1, 0), grid.GetValue(1, 1), grid.GetValue(1, 2) });
+                grid.Undo();
 
                 grid.ClearSelection();
                 grid.Rows[0].Cells[1].Selected = true;
@@ -285,6 +301,8 @@ namespace Tests
                 Assert.Equal(1, grid.GetColumnByMousePosition());
                 Cursor.Position = grid.PointToScreen(new Point(grid.Width + 50, 5));
                 Assert.Equal(-1, grid.GetColumnByMousePosition());
+                Assert.Equal(grid.RowHeadersWidth, grid.GetColumnXPosition(0));
+                Assert.Equal(grid.RowHeadersWidth + grid.Columns[0].Width, grid.GetColumnXPosition(1));
             });
         }
 
@@ -383,6 +401,9 @@ namespace Tests
             System.Data.DataTable dt = table;
             table.AddRows(2, ref dt);
             Assert.Equal(3, table.Rows.Count);
+            dt = new System.Data.DataTable();
+            table.AddRows(1, ref dt);
+            Assert.Equal(4, table.Rows.Count);
         }
 
         [Fact]

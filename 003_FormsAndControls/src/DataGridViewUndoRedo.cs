@@ -322,7 +322,8 @@ namespace FormsAndControls
             AddUndo(drcUndo);
             for (int i = lsDGVRows.Count - 1; i > -1; i--)
             {
-                drcRedo.Add(new DataGridViewUndoRedo.EDataGridViewUndoRedoChange(DataGridViewUndoRedo.EDataGridViewUndoRedoChange.UndoType.ROWADDED, lsDGVRows[i].Index));
+                if(!lsDGVRows[i].IsNewRow)
+                    drcRedo.Add(new DataGridViewUndoRedo.EDataGridViewUndoRedoChange(DataGridViewUndoRedo.EDataGridViewUndoRedoChange.UndoType.ROWADDED, lsDGVRows[i].Index));
             }
             AddRedo(drcRedo);
         }

@@ -182,7 +182,7 @@ namespace FormsAndControls
         {
             List<int> liPositions;
             GetColumnXPositions(out liPositions);
-            if (iColumn < 1 || iColumn >= liPositions.Count)
+            if (iColumn < 0 || iColumn >= liPositions.Count)
             {
                 return -1;
             }
@@ -452,7 +452,7 @@ namespace FormsAndControls
 
             DataObject dataObject = GetClipboardContent();
 
-            String s = dataObject.GetText();
+            String s = dataObject == null ? String.Empty : dataObject.GetText();   // null when no cell is selected
 
             if (s == String.Empty)
             {
@@ -712,15 +712,16 @@ namespace FormsAndControls
             {
                 if (dgvCell.RowIndex <= iRowMin)
                 {
+                    if (dgvCell.RowIndex < iRowMin)
+                        iColumnMin = Int32.MaxValue;    // a higher row starts the column search anew
                     iRowMin = dgvCell.RowIndex;
 
                     if (dgvCell.ColumnIndex < iColumnMin)
 
                     {
                         iColumnMin = dgvCell.ColumnIndex;
+                        dgvResult = dgvCell;
                     }
-
-                    dgvResult = dgvCell;
                 }
 
             }
@@ -1134,7 +1135,7 @@ namespace FormsAndControls
 
         public void ReplaceInCellValue(int iIndex, int iRowFound, int iColumnFound, string sFindWhat, string sReplaceWith)
         {
-            if (iIndex == 0)
+            if (iIndex == 0 && sFindWhat.Length == GetCellValue(iRowFound, iColumnFound).Length)
             {
                 SetCellValue(iRowFound, iColumnFound, sReplaceWith);
                 return;

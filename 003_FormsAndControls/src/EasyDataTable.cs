@@ -23,7 +23,7 @@ namespace FormsAndControls
         {
             for (int i = 0; i < iNRows; i++)
             {
-                DataRow dr= dt.NewRow();
+                DataRow dr= NewRow();
                 Rows.Add(dr);
             }
 
