@@ -1238,7 +1238,7 @@ namespace FormsAndControls
             int iNew;
 
 
-            iOld = GetColumnIndex(e.Column.HeaderText);
+            iOld = e.Column.Index;
             iNew = e.Column.DisplayIndex;
             if (iOld == iNew)
             {
