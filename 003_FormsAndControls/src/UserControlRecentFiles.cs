@@ -243,6 +243,7 @@ namespace FormsAndControls
                 string strModText = SetMaxCharsForLabelValues(g, lbl, lbl.Text, this.Width);
                 lbl.Text = strModText;
             }
+            g.Dispose();
         }
 
         string SetMaxCharsForLabelValues(Graphics g, Label lbl, string strPath, int iMaxWidth)
