@@ -76,9 +76,9 @@ namespace Tests
             List<int> liConverted;
             Lists.ConvertList(new List<string> { "4", "5" }, out liConverted);
             Assert.Equal(new List<int> { 4, 5 }, liConverted);
-            // conversion stops at the first value that is not a number
+            // a value that is not a number is left out
             Lists.ConvertList(new List<string> { "4", "x", "5" }, out liConverted);
-            Assert.Equal(new List<int> { 4 }, liConverted);
+            Assert.Equal(new List<int> { 4, 5 }, liConverted);
         }
     }
 

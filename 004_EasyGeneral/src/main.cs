@@ -180,7 +180,7 @@ namespace Easy.General
       foreach (string s in ls)
       {
         if (!int.TryParse(s, out iValue))
-          return;
+          continue;   // a value that is not a number is left out, the rest are converted
         li.Add(iValue);
       }
     }
