@@ -87,13 +87,14 @@ namespace Tests
         public void PicturesPlayToTheEnd()
         {
             string sFolder = LocalServer.NewFolder();
-            List<string> lsPaths = new List<string> { Picture(sFolder, "a.png", Color.Red), Picture(sFolder, "b.jpg", Color.Green), Picture(sFolder, "c.JPG", Color.Blue) };
+            // a picture that is gone is passed over
+            List<string> lsPaths = new List<string> { Picture(sFolder, "a.png", Color.Red), Path.Combine(sFolder, "gone.png"), Picture(sFolder, "b.jpg", Color.Green), Picture(sFolder, "c.JPG", Color.Blue) };
             Play(lsPaths, false, 100, (player, pictureBox, lElapsed, bVideoPlayed) =>
             {
-                Assert.Equal(3, player.Count);
+                Assert.Equal(4, player.Count);
                 Assert.Equal(ESlideShowItemPlayer.ItemType.IMAGE, player.LastPlayedItemType);
                 Assert.True(player.LastItem);
-                Assert.True(lElapsed >= 200);
+                Assert.True(lElapsed >= 300);
                 // the JPEG is shown as a 32-bit copy, which Mono draws
                 Assert.Equal(PixelFormat.Format32bppArgb, pictureBox.Image.PixelFormat);
                 Color pixel = ((Bitmap)pictureBox.Image).GetPixel(10, 10);

@@ -26,8 +26,15 @@ namespace EasySlideShow
             if (_pictureBox.Image != null)
                 _pictureBox.Image.Dispose();
             _pictureBox.Image = null;   // a file that fails to load leaves no disposed bitmap behind
-            using (Image image = Image.FromFile(PathSource))
-                _pictureBox.Image = new Bitmap(image);
+            try
+            {
+                using (Image image = Image.FromFile(PathSource))
+                    _pictureBox.Image = new Bitmap(image);
+            }
+            catch (System.Exception)
+            {
+                // a missing or unreadable picture leaves the box empty for its turn, and the show goes on
+            }
             _pictureBox.Refresh();
         }
 
