@@ -15,14 +15,20 @@ namespace EasySlideShow
         private int mPages;
         private void checkOnePage()
         {
-            // The count is recorded on every change, also before the handle exists. Once it
-            // exists, going from 1 to 2 tabs or from 2 to 1 recreates the handle, while going
-            // from 2 to 3 does not.
-            int pg = mPages;
-            mPages = this.TabCount;
-            if(IsHandleCreated && (pg == 1 && mPages > 1 || pg > 1 && mPages == 1))
+            if(IsHandleCreated)
             {
-                RecreateHandle();
+                // The count is also recorded while there is no handle. Going from 1 to 2 tabs or
+                // from 2 to 1 recreates the handle, while going from 2 to 3 does not.
+                int pg = mPages;
+                mPages = this.TabCount;
+                if(pg == 1 && mPages > 1 || pg > 1 && mPages == 1)
+                {
+                    RecreateHandle();
+                }
+            }
+            else
+            {
+                mPages = this.TabCount;
             }
         }
         protected override void OnControlAdded(ControlEventArgs e)

@@ -17,7 +17,6 @@ namespace Easy.Utilities
         public StopWatch()
         {
             _ts = new TimeSpan();
-            _dtStart = DateTime.Now;
         }
         #endregion
         #region Properties
