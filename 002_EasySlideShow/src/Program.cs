@@ -26,7 +26,6 @@ namespace EasySlideShow
             }
             if (bCopy)
             {
-                show.FileList = show.AbsoluteFilePathList;
                 show.OnFileCopied += (iFile, iNFiles) => Console.WriteLine("Copied {0} of {1}", iFile + 1, iNFiles);
                 show.Copy(Path.GetFullPath(lsArgs[1]), true).Save();
                 return 0;
