@@ -1,15 +1,17 @@
+using System;
+
 namespace Mathematics
 {
     public class General
     {
         public static double GetDegrees(double dRad)
         {
-            return 180 * dRad / 3.141592653589793;
+            return 180 * dRad / Math.PI;
         }
         
         public static double GetRadian(double dDegrees)
         {
-            return dDegrees * 3.141592653589793 / 180;
+            return dDegrees * Math.PI / 180;
         }
     }
 }

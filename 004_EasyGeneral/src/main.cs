@@ -11,12 +11,12 @@ namespace Easy.General
     public static double GetDegrees(double dRad)
     {
       // 180/PI * x
-      return (double)180 * dRad / Math.PI;
+      return 180 * dRad / Math.PI;
     }
     public static double GetRadian(double dDegrees)
     {
       // PI/180 * x
-      return dDegrees * Math.PI / (double)180;
+      return dDegrees * Math.PI / 180;
     }
   }
   public class General
