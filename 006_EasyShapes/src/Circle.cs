@@ -38,7 +38,7 @@ namespace Easy.Shapes
         /// <param name="lvCircle"></param>
         public void GetPoints(int iNPoints, out List<Vertex> lvCircle)
         {
-            double dDeltaAngle = 2 * Math.PI / (double)iNPoints;
+            double dDeltaAngle = 2 * Math.PI / iNPoints;
             double dAngle = 0;
             lvCircle = new List<Vertex>();
             for(int i = 0; i < iNPoints; i++)

@@ -45,18 +45,18 @@ namespace Easy.Shapes{
 			int r = 0;
 			double dx = x1-x0;
 			double dy = y1-y0;
-			double differencepx0X0 = px0-x0;
-			double differencepy0Y0 = py0-y0;
-			double differencepx1X1 = px1-x1;
-			double differencepy1Y1 = py1-y1;
-			double z1 = dx*differencepy0Y0-dy*differencepx0X0;
-			double z2 = dx*differencepy1Y1-dy*differencepx1X1;
+			double dpx0 = px0-x0;
+			double dpy0 = py0-y0;
+			double dpx1 = px1-x1;
+			double dpy1 = py1-y1;
+			double z1 = dx*dpy0-dy*dpx0;
+			double z2 = dx*dpy1-dy*dpx1;
 			if (z1!=0&&z2!=0) {
 				r = z1<0 != z2<0 ? -1 : 1;
 			} else {
-				if (dx==0.0 && differencepx0X0==0 && differencepx1X1==0) { // Both points are on the same vertical
+				if (dx==0.0 && dpx0==0 && dpx1==0) { // Both points are on the same vertical
 					r =  (isBetween(y0, y1, py0) || isBetween(y0, y1, py1)) ? 0 : 1;
-				} else if (dy==0.0 && differencepy0Y0==0 && differencepy1Y1==0) { // Both points are on the same horizontal
+				} else if (dy==0.0 && dpy0==0 && dpy1==0) { // Both points are on the same horizontal
 					r =  (isBetween(x0, x1,px0) || isBetween(x0, x1, px1)) ? 0 : 1;
 				}
 			}

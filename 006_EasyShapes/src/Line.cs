@@ -107,8 +107,7 @@ namespace Easy.Shapes
 		/// <param name="vDirection"></param>
 		public void Set(Vertex vStart, Vector vDirection)
 		{
-			Vertex vecEnd = new Vertex();
-			vecEnd = (Vertex) vStart.Clone();
+			Vertex vecEnd = (Vertex) vStart.Clone();
 			vecEnd.Translate(vDirection);
 			Set(vStart, vecEnd);
 		}
@@ -222,7 +221,7 @@ namespace Easy.Shapes
 		{
 			Vertex vTemp = (Vertex) Start.Clone();
 			Start = (Vertex) End.Clone();
-			End = (Vertex) vTemp;
+			End = vTemp;
 		}
 		
 		/// <summary>
@@ -255,21 +254,21 @@ namespace Easy.Shapes
 		
 			double dInfinity=1.0e10;
 			double x, y;
-			double d0;
-			double d3;
+			double dDistance;
+			double dDistanceOther;
 
 			// Get intersection between the lines 
 			//	calculating determinants
 			vIntersection = new Vertex();
 
-			double dP0 = Geometry.equals(this.Start.X, this.End.X, dLocalDistanceTolerance) ? dInfinity : (this.Start.Y - this.End.Y) / (this.Start.X - this.End.X);
-			double dP1 = Geometry.equals(lOther.Start.X, lOther.End.X, dLocalDistanceTolerance) ? dInfinity : (lOther.Start.Y - lOther.End.Y) / (lOther.Start.X-lOther.End.X);
-			double dP2 = this.Start.Y - dP0*this.Start.X;
-			double dP3 = lOther.Start.Y - dP1*lOther.Start.X;
+			double dSlope = Geometry.equals(this.Start.X, this.End.X, dLocalDistanceTolerance) ? dInfinity : (this.Start.Y - this.End.Y) / (this.Start.X - this.End.X);
+			double dSlopeOther = Geometry.equals(lOther.Start.X, lOther.End.X, dLocalDistanceTolerance) ? dInfinity : (lOther.Start.Y - lOther.End.Y) / (lOther.Start.X-lOther.End.X);
+			double dIntercept = this.Start.Y - dSlope*this.Start.X;
+			double dInterceptOther = lOther.Start.Y - dSlopeOther*lOther.Start.X;
 
-			if (Geometry.equals(dP0, dP1)) 	// parallel
+			if (Geometry.equals(dSlope, dSlopeOther)) 	// parallel
 			{   
-				if (Geometry.equals(dP0, dInfinity) ? !Geometry.equals(this.Start.X, lOther.Start.X) : !Geometry.equals(dP2, dP3)) 
+				if (Geometry.equals(dSlope, dInfinity) ? !Geometry.equals(this.Start.X, lOther.Start.X) : !Geometry.equals(dIntercept, dInterceptOther)) 
 				{	// paralel but not collinear
 					return false;
 				}
@@ -283,7 +282,7 @@ namespace Easy.Shapes
 						-Geometry.Min(this.Start.Y, this.End.Y, lOther.Start.Y, lOther.End.Y)
 						-Geometry.Max(this.Start.Y,this.End.Y,lOther.Start.Y,lOther.End.Y);
 					y=dT/2.0;
-					x = (y - dP2)/dP0;
+					x = (y - dIntercept)/dSlope;
 				} 
 				else 
 				{	
@@ -295,47 +294,47 @@ namespace Easy.Shapes
 						-Geometry.Min(this.Start.X, this.End.X, lOther.Start.X, lOther.End.X)
 						-Geometry.Max(this.Start.X,this.End.X,lOther.Start.X,lOther.End.X);
 					x=dT/2.0;
-					y= dP0*x+dP2;
+					y= dSlope*x+dIntercept;
 				}
 				vIntersection.X=x; vIntersection.Y=y;
 				return true;
 			} 
-			if (Geometry.equals(dP0, dInfinity)) 
+			if (Geometry.equals(dSlope, dInfinity)) 
 			{  //edge 0 is vertical but edge 1 is not
 				x = this.Start.X;
-				y = dP1*x+dP3;
+				y = dSlopeOther*x+dInterceptOther;
 			} 
-			else if (Geometry.equals(dP1, dInfinity)) 
+			else if (Geometry.equals(dSlopeOther, dInfinity)) 
 			{   //edge 1 is vertical but edge 0 is not
 				x = lOther.Start.X;
-				y = dP0*x+dP2;
+				y = dSlope*x+dIntercept;
 			} 
 			else 
 			{  //neither edge is vertical
-				x = -(dP2-dP3)/(dP0-dP1);
-				y = dP0*x+dP2;
+				x = -(dIntercept-dInterceptOther)/(dSlope-dSlopeOther);
+				y = dSlope*x+dIntercept;
 			}
 			vIntersection.X=x;
 			vIntersection.Y=y;
 			if (Geometry.equals(this.Start.X, this.End.X)) 
 			{
 				if (this.Start.Y<this.End.Y)
-					d0 = y<this.Start.Y?Geometry.length(x, y, this.Start.X, this.Start.Y)
+					dDistance = y<this.Start.Y?Geometry.length(x, y, this.Start.X, this.Start.Y)
 						:y>this.End.Y?Geometry.length(x, y, this.End.X, this.End.Y)
 						: 0.0;
 				else
-					d0 = y<this.End.Y?Geometry.length(x, y, this.End.X, this.End.Y)
+					dDistance = y<this.End.Y?Geometry.length(x, y, this.End.X, this.End.Y)
 						:y>this.Start.Y?Geometry.length(x, y, this.Start.X, this.Start.Y)
 						: 0.0;
 			} 
 			else 
 			{
 				if (this.Start.X<this.End.X)
-					d0 = x<this.Start.X?Geometry.length(x, y, this.Start.X, this.Start.Y)
+					dDistance = x<this.Start.X?Geometry.length(x, y, this.Start.X, this.Start.Y)
 						:x>this.End.X?Geometry.length(x, y, this.End.X, this.End.Y)
 						: 0.0;
 				else
-					d0 = x<this.End.X?Geometry.length(x, y, this.End.X, this.End.Y)
+					dDistance = x<this.End.X?Geometry.length(x, y, this.End.X, this.End.Y)
 						:x>this.Start.X?Geometry.length(x, y, this.Start.X, this.Start.Y)
 						: 0.0;
 			}
@@ -343,27 +342,27 @@ namespace Easy.Shapes
 			if ( Geometry.equals(lOther.Start.X, lOther.End.X)) 
 			{
 				if (lOther.Start.Y < lOther.End.Y)
-					d3 = y<lOther.Start.Y?Geometry.length(x, y, lOther.Start.X, lOther.Start.Y)
+					dDistanceOther = y<lOther.Start.Y?Geometry.length(x, y, lOther.Start.X, lOther.Start.Y)
 						:y>lOther.End.Y?Geometry.length(x, y, lOther.End.X, lOther.End.Y)
 						:0.0;
 				else
-					d3 =y<lOther.End.Y?Geometry.length(x, y, lOther.End.X, lOther.End.Y)
+					dDistanceOther =y<lOther.End.Y?Geometry.length(x, y, lOther.End.X, lOther.End.Y)
 						:y>lOther.Start.Y?Geometry.length(x, y, lOther.Start.X, lOther.Start.Y)
 						:0.0;
 			} 
 			else 
 			{
 				if (lOther.Start.X < lOther.End.X)
-					d3 = x<lOther.Start.X?Geometry.length(x, y, lOther.Start.X, lOther.Start.Y)
+					dDistanceOther = x<lOther.Start.X?Geometry.length(x, y, lOther.Start.X, lOther.Start.Y)
 						:x>lOther.End.X?Geometry.length(x, y, lOther.End.X, lOther.End.Y)
 						:0.0;
 				else
-					d3 =x<lOther.End.X?Geometry.length(x, y, lOther.End.X, lOther.End.Y)
+					dDistanceOther =x<lOther.End.X?Geometry.length(x, y, lOther.End.X, lOther.End.Y)
 						:x>lOther.Start.X?Geometry.length(x, y, lOther.Start.X, lOther.Start.Y)
 						:0.0;
 			}
 
-			if (Geometry.equals(d0, 0.0) && Geometry.equals(d3, 0.0)) 
+			if (Geometry.equals(dDistance, 0.0) && Geometry.equals(dDistanceOther, 0.0)) 
 			{
 				return true;			
 			} 
@@ -401,24 +400,23 @@ namespace Easy.Shapes
 		/// <returns></returns>
 		public bool GetIntersectionInfinite(Line lOther, out Vertex vIntersection)
 		{
-			double dNumerator = this._vStart.Y - lOther.Start.Y;
-			double dDenominatorOne = lOther.End.X - lOther.Start.X;
-			double dDenominatorTwo = this._vStart.X - lOther.Start.X;
-			double dMuliplierOne = lOther.End.Y - lOther.Start.Y;
-			double dMultiplierTwo = this._vEnd.X - this._vStart.X;
-			double dMultiplierThree = this._vEnd.Y - this._vStart.Y;
-			double dDenominator = dNumerator * dDenominatorOne - dDenominatorTwo * dMuliplierOne;
-			double dDenominatorTwoTwo = dMultiplierTwo * dMuliplierOne - dMultiplierThree * dDenominatorOne;
+			double dStartsDY = this._vStart.Y - lOther.Start.Y;
+			double dOtherDX = lOther.End.X - lOther.Start.X;
+			double dStartsDX = this._vStart.X - lOther.Start.X;
+			double dOtherDY = lOther.End.Y - lOther.Start.Y;
+			double dThisDX = this._vEnd.X - this._vStart.X;
+			double dThisDY = this._vEnd.Y - this._vStart.Y;
+			double dNumerator = dStartsDY * dOtherDX - dStartsDX * dOtherDY;
+			double dDenominator = dThisDX * dOtherDY - dThisDY * dOtherDX;
 			vIntersection = new Vertex();
-			if (dDenominatorTwoTwo == 0)
+			if (dDenominator == 0)
 			{
 				return false;
 			} 
 			else 
 			{
-				double dNumeratorTwo = dNumerator * dMultiplierTwo - dDenominatorTwo * dMultiplierThree;
-				double dInt = dDenominator / dDenominatorTwoTwo;
-				vIntersection.Set(this._vStart.X + dInt * dMultiplierTwo, this._vStart.Y + dInt * dMultiplierThree);
+				double dRatio = dNumerator / dDenominator;
+				vIntersection.Set(this._vStart.X + dRatio * dThisDX, this._vStart.Y + dRatio * dThisDY);
 				return true;
 			}
 		}
@@ -444,10 +442,9 @@ namespace Easy.Shapes
 			Vector vNormal = new Vector();
 			
 			Line lPerpendicular = new Line();
-			Vertex vertexTarget = new Vertex();
 			vNormal.Set(this.Start, this.End);
 			vNormal = vNormal.GetNormal();
-			vertexTarget = (Vertex) vertex.Clone();
+			Vertex vertexTarget = (Vertex) vertex.Clone();
 			vertexTarget.Translate(vNormal);
 
 			lPerpendicular.Set(vertex, vertexTarget);

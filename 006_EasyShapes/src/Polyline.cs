@@ -5,8 +5,6 @@ namespace Easy.Shapes
     using System;
     using System.Collections.Generic;
 
-    using Mathematics;
-
     #endregion
 
     [Serializable]
@@ -14,7 +12,7 @@ namespace Easy.Shapes
     {
         #region FIELDS
 
-        double _dPrecìsion = 0.001;
+        double _dPrecision = 0.001;
 
         protected Vertex _vReference = new Vertex(); 
 
@@ -74,7 +72,7 @@ namespace Easy.Shapes
 
         public bool IsEqual(int iVertex1, int iVertex2)
         {
-            return this[iVertex1].DistanceTo(this[iVertex2]) < _dPrecìsion;
+            return this[iVertex1].DistanceTo(this[iVertex2]) < _dPrecision;
         }
 
         public bool IsClosed()
@@ -206,12 +204,12 @@ namespace Easy.Shapes
                             l.End = pl[pl.IsClosed() ? 1 : 0];
                         else
                             l.End = pl[i+1];
-                        v = l.computePointOnLine(_dPrecìsion * 2 / l.GetLength());
+                        v = l.computePointOnLine(_dPrecision * 2 / l.GetLength());
 
                         if (!this.IsInside(v))
                             return false;
 
-                        v = l.computePointOnLine(1 - _dPrecìsion * 2 / l.GetLength());
+                        v = l.computePointOnLine(1 - _dPrecision * 2 / l.GetLength());
 
                         if (!this.IsInside(v))
                             return false;
@@ -251,7 +249,6 @@ namespace Easy.Shapes
                     lineB.Set(this[iIndex], this[iIndex + 1]);
 
                     dTemp = lineA.GetAngleClockwise(lineB);
-                    double dDegree = General.GetDegrees(dTemp);
 
                     if (dTemp > Math.PI)
                         dAngleCounterclockwise += 2 * Math.PI - dTemp;
@@ -601,7 +598,7 @@ namespace Easy.Shapes
             double dAreaAtZero, dAreaShrinked = 0;
             bool bZeroIsNull = false;
 
-            if (dOffset > -_dPrecìsion && dOffset < _dPrecìsion)
+            if (dOffset > -_dPrecision && dOffset < _dPrecision)
                 return true;
             
             dAreaShrinked = 0;
@@ -996,7 +993,7 @@ namespace Easy.Shapes
         {
             for (int i = 1; i < this.Count; i++)
             {
-                if (this[i - 1].Equals(this[i], _dPrecìsion))
+                if (this[i - 1].Equals(this[i], _dPrecision))
                 {
                     this.RemoveAt(i);
                     i = i - 1;
@@ -1019,7 +1016,7 @@ namespace Easy.Shapes
 
             for (int i = 0; i < this.Count && !bMatch; i++)
             {
-                if (this[i].DistanceTo(v) < _dPrecìsion)
+                if (this[i].DistanceTo(v) < _dPrecision)
                 {
                     bMatch = true;
                     iMatch = i;
@@ -1102,7 +1099,7 @@ namespace Easy.Shapes
             int iMax;
             bool bIsClosed = this.IsClosed();
 
-            iMax = this.GetVertexWithGreatesAngleToNext();
+            iMax = this.GetVertexWithGreatestAngleToNext();
 
             iCurrent = 0;
             bool bExit = false;
@@ -1159,7 +1156,7 @@ namespace Easy.Shapes
             bool bFound = false;
             Line lTest = new Line();
             double dCurrentDistance;
-            double dMostTempOutside = double.MinValue;
+            double dMostOutside = double.MinValue;
             int iMostOutside = -1;
             Vector v = new Vector();
             Vertex vCurrent = new Vertex();
@@ -1177,7 +1174,7 @@ namespace Easy.Shapes
 
                 for (int j = iStart + 1; j < i; j++)
                 {
-                    if (this[iStart].DistanceTo(this[i]) < _dPrecìsion)
+                    if (this[iStart].DistanceTo(this[i]) < _dPrecision)
                     {
                         continue;
                     }
@@ -1202,17 +1199,17 @@ namespace Easy.Shapes
             {
                 dCurrentDistance = lTest.DistanceTo(this[i], true);
                 
-                if (dCurrentDistance > dMostTempOutside)
+                if (dCurrentDistance > dMostOutside)
                 {
                     lTest.GetPerpendicular(this[i], out vPerpendicular);
                     v.Set(vPerpendicular, this[i]);
-                    v.SetLength(_dPrecìsion * 2);
+                    v.SetLength(_dPrecision * 2);
                     vCurrent.Set(this[i]);
                     vCurrent.Translate(v);
 
                     if (!this.IsInside(vCurrent))
                     {
-                        dMostTempOutside = dCurrentDistance;
+                        dMostOutside = dCurrentDistance;
                         iVertexGreatestDistance = i;
                     }
                 }
@@ -1243,7 +1240,7 @@ namespace Easy.Shapes
             this.AddRange(lv);
         }
 
-        private int GetVertexWithGreatesAngleToNext()
+        private int GetVertexWithGreatestAngleToNext()
         {
             int iMax = -1;
             double dMax = double.MinValue;

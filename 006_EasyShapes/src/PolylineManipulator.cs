@@ -25,10 +25,10 @@ namespace Easy.Shapes
 			int i; // LowIndex used in stack of coordinates
 			bool bClosed; // True if the first and last verteices are the same.
 			int j; // HighIndex used in stack of coordinates, also loop iterator below
-			Polyline EmptyPolyline = null;
+			Polyline plOriginal = null;
 			if(bOutside)
 			{
-				EmptyPolyline = (Polyline)pl.Clone();
+				plOriginal = (Polyline)pl.Clone();
 			}
 			bClosed = pl.IsClosed();
 			if(pl.Count<3) return;
@@ -108,7 +108,7 @@ namespace Easy.Shapes
 				plow.Close();
 
 			if (bOutside)
-				PlaceLinesOutside(EmptyPolyline, ref plow);
+				PlaceLinesOutside(plOriginal, ref plow);
 
 			pl.Clear();
 			pl.AddRange(plow);
@@ -241,9 +241,9 @@ namespace Easy.Shapes
 				// Translate each segment by its own vector
 				for(griLineIndexCurrent=0;griLineIndexCurrent<aVectorTab.Count;griLineIndexCurrent++)
 				{
-					int defaultDescriptorIndex = griLineIndexCurrent * 2;
-					plOutsidePolyLine[defaultDescriptorIndex].Translate((Vector)aVectorTab[griLineIndexCurrent]);
-					plOutsidePolyLine[defaultDescriptorIndex + 1].Translate((Vector)aVectorTab[griLineIndexCurrent]);
+					int iSegmentStart = griLineIndexCurrent * 2;
+					plOutsidePolyLine[iSegmentStart].Translate(aVectorTab[griLineIndexCurrent]);
+					plOutsidePolyLine[iSegmentStart + 1].Translate(aVectorTab[griLineIndexCurrent]);
 
 				}
 				pl.Clear();

@@ -174,9 +174,8 @@ namespace Easy.Shapes
         public bool AddPointToLastPolygon(Vertex v2)
         {
             Polyline polygon;
-            Vertex v2Copy = new Vertex();
+            Vertex v2Copy = (Vertex)v2.Clone();
 
-            v2Copy = (Vertex)v2.Clone();
             polygon = GetLastPolyGon();
             if (polygon == null)
                 return false;
@@ -345,7 +344,7 @@ namespace Easy.Shapes
             Line lineClosest = null;
             Line nextLine;
             List<Vertex> lv = new List<Vertex>();
-            int iLineToTesIndex;
+            int iLineToTestIndex;
             Polyline pl;
             Polylines plPolylines = new Polylines();
 
@@ -380,7 +379,7 @@ namespace Easy.Shapes
             Line lineClosest = null;
             Line nextLine;
             List<Vertex> lv = new List<Vertex>();
-            int iLineToTesIndex;
+            int iLineToTestIndex;
             Polyline pl = new Polyline();
 
             //Split the polylines
@@ -404,11 +403,11 @@ namespace Easy.Shapes
             }
 
             //Continue connecting lines until there are no more to connect
-            while (GetLineConnected(lineClosest, llCopy, out iLineToTesIndex))
+            while (GetLineConnected(lineClosest, llCopy, out iLineToTestIndex))
             {
-                nextLine = llCopy[iLineToTesIndex];
+                nextLine = llCopy[iLineToTestIndex];
                 llNew.Add(nextLine);
-                llCopy.RemoveAt(iLineToTesIndex);
+                llCopy.RemoveAt(iLineToTestIndex);
                 lineClosest = nextLine;
             }
 
@@ -541,7 +540,7 @@ namespace Easy.Shapes
                             continue;//<--Don't test against myself
 
 
-                        if (HasOneVetexInside(l, lllPolylineSets[k]))
+                        if (HasOneVertexInside(l, lllPolylineSets[k]))
                             bInsideOne = true;
                         if (IsStartAndEndTangent(l, lllPolylineSets[k]))
                             bInsideTangent = true;
@@ -582,7 +581,7 @@ namespace Easy.Shapes
         /// <param name="line"></param>
         /// <param name="ll"></param>
         /// <returns></returns>
-        private bool HasOneVetexInside(Line line, LineList ll)
+        private bool HasOneVertexInside(Line line, LineList ll)
         {
             bool bInside = false;
             Polyline plVertices = GetPolyVertices(ll);

@@ -6,7 +6,7 @@ namespace Easy.Shapes
     /// <summary>
     /// Utilities for lists of vertices
     /// </summary>
-    public class VertexList : List<VertexList>
+    public class VertexList : List<Vertex>
     {
         #region Generic Methods
         /// <summary>
