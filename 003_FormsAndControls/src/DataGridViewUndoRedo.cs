@@ -202,7 +202,7 @@ namespace FormsAndControls
         public void OnEndEdit(string sPreviousItemValue, int iRow, int iColumn, bool bRowAdded)
         {
             if (DisableAdd) return;
-            DataGridViewUndoRedo.EDataGridViewUndoRedoChange drc = new DataGridViewUndoRedo.EDataGridViewUndoRedoChange();
+            DataGridViewUndoRedo.EDataGridViewUndoRedoChange drc;
             DataGridViewUndoRedo.EDataGridViewUndoRedoChanges drcUndo = new DataGridViewUndoRedo.EDataGridViewUndoRedoChanges();
 
             drc = GetEDataGridViewUndoRedoChange(sPreviousItemValue, iRow, iColumn);
@@ -255,8 +255,7 @@ namespace FormsAndControls
 
         private DataGridViewUndoRedo.EDataGridViewUndoRedoChange GetEDataGridViewUndoRedoChange(string sValue, int iRowIndex, int iColumnIndex)
         {
-            DataGridViewUndoRedo.EDataGridViewUndoRedoChange drc = new DataGridViewUndoRedo.EDataGridViewUndoRedoChange();            
-            drc = new DataGridViewUndoRedo.EDataGridViewUndoRedoChange();
+            DataGridViewUndoRedo.EDataGridViewUndoRedoChange drc = new DataGridViewUndoRedo.EDataGridViewUndoRedoChange();
             drc.AddUndoRedoItem(new EDataGridViewUndoRedoItem(sValue, iRowIndex, iColumnIndex));
             drc.Undotype = DataGridViewUndoRedo.EDataGridViewUndoRedoChange.UndoType.CELLEDIT;            
             return drc;
@@ -291,7 +290,6 @@ namespace FormsAndControls
             DataGridViewUndoRedo.EDataGridViewUndoRedoChange drc = new DataGridViewUndoRedo.EDataGridViewUndoRedoChange();
             DataGridViewUndoRedo.EDataGridViewUndoRedoChanges drcUndo = new DataGridViewUndoRedo.EDataGridViewUndoRedoChanges();
             drcUndo.Add(new DataGridViewUndoRedo.EDataGridViewUndoRedoChange(DataGridViewUndoRedo.EDataGridViewUndoRedoChange.UndoType.ROWDELETED, row.Index));
-            drc = new DataGridViewUndoRedo.EDataGridViewUndoRedoChange();
             for (int i = 0; i < row.Cells.Count; i++)
             {
                 drc.AddUndoRedoItem(new EDataGridViewUndoRedoItem(dgv.GetValue(row.Index,i), row.Index, i));

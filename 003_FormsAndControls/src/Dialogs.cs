@@ -94,7 +94,7 @@ namespace FormsAndControls
                 return false;
             }
 
-            sPath = ofd.FileName.ToString();
+            sPath = ofd.FileName;
 
             return true;
         }

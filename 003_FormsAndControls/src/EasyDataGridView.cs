@@ -495,7 +495,7 @@ namespace FormsAndControls
                 string[] arrDataRow;
                 string sCell;
                 int iCellIndex;
-                int iLeadizingTextColumns; // one for each row, if required
+                int iLeadingTextColumns; // one for each row, if required
                 DataGridViewCell dataGridViewCell;
 
                 int iRowIndexDestination = iRowClicked;
@@ -519,18 +519,18 @@ namespace FormsAndControls
                     {
                         arrDataRow = item.Split('\t');
 
-                        iLeadizingTextColumns = 0;
+                        iLeadingTextColumns = 0;
 
 
                         if (arrDataRow.Length > ColumnCount)
                         {
-                            iLeadizingTextColumns = 1;
+                            iLeadingTextColumns = 1;
                         }
 
 
-                        for (int j = iLeadizingTextColumns; j < arrDataRow.Length; j++)
+                        for (int j = iLeadingTextColumns; j < arrDataRow.Length; j++)
                         {
-                            iCellIndex = iColumnIndexDestination + j - iLeadizingTextColumns;
+                            iCellIndex = iColumnIndexDestination + j - iLeadingTextColumns;
                             sCell = arrDataRow[j];
 
                             if (iCellIndex < ColumnCount && sCell != null && sCell != "")
@@ -548,7 +548,7 @@ namespace FormsAndControls
 
                                     dataUndoRedoOriginal.AddUndoRedoItem(new EDataGridViewUndoRedoItem(GetValue(iRowIndexDestination, iCellIndex), iRowIndexDestination, iCellIndex));
 
-                                    SetRow(dataGridViewCell, arrDataRow[j]);
+                                    SetCell(dataGridViewCell, arrDataRow[j]);
 
                                     string sModifiedCell = String.Format("{0};{1}", iRowIndexDestination, iCellIndex);
 
@@ -605,7 +605,7 @@ namespace FormsAndControls
             arrWords = sData.Split('\t');
 
 
-            GetColumnNamesForUndoRedo(SelectedCells, out lsColumnDataGridViewCell);
+            GetCellsInOrder(SelectedCells, out lsColumnDataGridViewCell);
 
             if (lsColumnDataGridViewCell[lsColumnDataGridViewCell.Count - 1].RowIndex == RowCount - 1)
             {
@@ -644,7 +644,7 @@ namespace FormsAndControls
             undoRedoManager.OnPaste(dataUndoRedoNewRow, dataUndoRedoOriginal);
         }
 
-        private void GetColumnNamesForUndoRedo(DataGridViewSelectedCellCollection sc, out List<DataGridViewCell> lsColumnDataGridViewCell)
+        private void GetCellsInOrder(DataGridViewSelectedCellCollection sc, out List<DataGridViewCell> lsColumnDataGridViewCell)
         {
             List<DataGridViewCell> lsDataGridViewCellOriginal = new List<DataGridViewCell>();
 
@@ -657,7 +657,7 @@ namespace FormsAndControls
             DataGridViewCell dgvResult;
             do
             {
-                dgvResult = GetColumnName(lsDataGridViewCellOriginal);
+                dgvResult = GetFirstCell(lsDataGridViewCellOriginal);
                 if (dgvResult != null)
                 {
                     lsColumnDataGridViewCell.Add(dgvResult);
@@ -702,7 +702,7 @@ namespace FormsAndControls
         }
 
 
-        private DataGridViewCell GetColumnName(List<DataGridViewCell> lsDataGridViewCell)
+        private DataGridViewCell GetFirstCell(List<DataGridViewCell> lsDataGridViewCell)
         {
 
             int iRowMin = Int32.MaxValue;
@@ -739,7 +739,7 @@ namespace FormsAndControls
 
             foreach (DataGridViewCell Cell in lsCells)
             {
-                SetRow(Cell, sNewValue);
+                SetCell(Cell, sNewValue);
                 if (this.OnCellValueChanged != null)
                 {
                     this.OnCellValueChanged(Cell.RowIndex, Cell.ColumnIndex);
@@ -754,7 +754,7 @@ namespace FormsAndControls
         {
 
             undoRedoManager.OnEndEdit(cell, sNewValue);
-            SetRow(cell, sNewValue);
+            SetCell(cell, sNewValue);
 
             if (this.OnCellValueChanged != null)
             {
@@ -763,7 +763,7 @@ namespace FormsAndControls
         }
 
 
-        private void SetRow(DataGridViewCell cell, String sNewValue)
+        private void SetCell(DataGridViewCell cell, String sNewValue)
         {
             SetCellValue(cell.RowIndex, cell.ColumnIndex, sNewValue);
         }
@@ -1113,9 +1113,7 @@ namespace FormsAndControls
 
             String sValue = GetValue(iRow, iColumn);
 
-            bool bRetVal = int.TryParse(sValue, out iValue);
-
-            return bRetVal;
+            return int.TryParse(sValue, out iValue);
         }
 
 

@@ -18,16 +18,16 @@ namespace FormsAndControls
         private void InitializeComponent()
         {
             this.lbxRecentFiles = new System.Windows.Forms.ListBox();
-            this.lBlIndex_9 = new System.Windows.Forms.Label();
-            this.lBlIndex_8 = new System.Windows.Forms.Label();
-            this.lBlIndex_7 = new System.Windows.Forms.Label();
-            this.lBlIndex_6 = new System.Windows.Forms.Label();
-            this.lBlIndex_5 = new System.Windows.Forms.Label();
-            this.lBlIndex_4 = new System.Windows.Forms.Label();
-            this.lBlIndex_3 = new System.Windows.Forms.Label();
-            this.lBlIndex_2 = new System.Windows.Forms.Label();
-            this.lBlIndex_1 = new System.Windows.Forms.Label();
-            this.lBlIndex_0 = new System.Windows.Forms.Label();
+            this.lb10 = new System.Windows.Forms.Label();
+            this.lb9 = new System.Windows.Forms.Label();
+            this.lb8 = new System.Windows.Forms.Label();
+            this.lb7 = new System.Windows.Forms.Label();
+            this.lb6 = new System.Windows.Forms.Label();
+            this.lb5 = new System.Windows.Forms.Label();
+            this.lb4 = new System.Windows.Forms.Label();
+            this.lb3 = new System.Windows.Forms.Label();
+            this.lb2 = new System.Windows.Forms.Label();
+            this.lb1 = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
             // lbxRecentFiles
@@ -51,170 +51,170 @@ namespace FormsAndControls
             this.lbxRecentFiles.TabIndex = 0;
             this.lbxRecentFiles.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
             // 
-            // lBlIndex_9
+            // lb10
             // 
-            this.lBlIndex_9.AutoSize = true;
-            this.lBlIndex_9.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.lBlIndex_9.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lBlIndex_9.ForeColor = System.Drawing.Color.RoyalBlue;
-            this.lBlIndex_9.Location = new System.Drawing.Point(4, 198);
-            this.lBlIndex_9.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.lBlIndex_9.Name = "lb10";
-            this.lBlIndex_9.Size = new System.Drawing.Size(40, 20);
-            this.lBlIndex_9.TabIndex = 34;
-            this.lBlIndex_9.Text = "label";
-            this.lBlIndex_9.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
-            this.lBlIndex_9.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseDown);
+            this.lb10.AutoSize = true;
+            this.lb10.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.lb10.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lb10.ForeColor = System.Drawing.Color.RoyalBlue;
+            this.lb10.Location = new System.Drawing.Point(4, 198);
+            this.lb10.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.lb10.Name = "lb10";
+            this.lb10.Size = new System.Drawing.Size(40, 20);
+            this.lb10.TabIndex = 34;
+            this.lb10.Text = "label";
+            this.lb10.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
+            this.lb10.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseDown);
             // 
-            // lBlIndex_8
+            // lb9
             // 
-            this.lBlIndex_8.AutoSize = true;
-            this.lBlIndex_8.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.lBlIndex_8.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lBlIndex_8.ForeColor = System.Drawing.Color.RoyalBlue;
-            this.lBlIndex_8.Location = new System.Drawing.Point(4, 176);
-            this.lBlIndex_8.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.lBlIndex_8.Name = "lb9";
-            this.lBlIndex_8.Size = new System.Drawing.Size(40, 20);
-            this.lBlIndex_8.TabIndex = 33;
-            this.lBlIndex_8.Text = "label";
-            this.lBlIndex_8.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
-            this.lBlIndex_8.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseDown);
+            this.lb9.AutoSize = true;
+            this.lb9.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.lb9.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lb9.ForeColor = System.Drawing.Color.RoyalBlue;
+            this.lb9.Location = new System.Drawing.Point(4, 176);
+            this.lb9.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.lb9.Name = "lb9";
+            this.lb9.Size = new System.Drawing.Size(40, 20);
+            this.lb9.TabIndex = 33;
+            this.lb9.Text = "label";
+            this.lb9.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
+            this.lb9.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseDown);
             // 
-            // lBlIndex_7
+            // lb8
             // 
-            this.lBlIndex_7.AutoSize = true;
-            this.lBlIndex_7.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.lBlIndex_7.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lBlIndex_7.ForeColor = System.Drawing.Color.RoyalBlue;
-            this.lBlIndex_7.Location = new System.Drawing.Point(4, 155);
-            this.lBlIndex_7.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.lBlIndex_7.Name = "lb8";
-            this.lBlIndex_7.Size = new System.Drawing.Size(40, 20);
-            this.lBlIndex_7.TabIndex = 32;
-            this.lBlIndex_7.Text = "label";
-            this.lBlIndex_7.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
-            this.lBlIndex_7.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseDown);
+            this.lb8.AutoSize = true;
+            this.lb8.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.lb8.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lb8.ForeColor = System.Drawing.Color.RoyalBlue;
+            this.lb8.Location = new System.Drawing.Point(4, 155);
+            this.lb8.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.lb8.Name = "lb8";
+            this.lb8.Size = new System.Drawing.Size(40, 20);
+            this.lb8.TabIndex = 32;
+            this.lb8.Text = "label";
+            this.lb8.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
+            this.lb8.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseDown);
             // 
-            // lBlIndex_6
+            // lb7
             // 
-            this.lBlIndex_6.AutoSize = true;
-            this.lBlIndex_6.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.lBlIndex_6.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lBlIndex_6.ForeColor = System.Drawing.Color.RoyalBlue;
-            this.lBlIndex_6.Location = new System.Drawing.Point(4, 133);
-            this.lBlIndex_6.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.lBlIndex_6.Name = "lb7";
-            this.lBlIndex_6.Size = new System.Drawing.Size(40, 20);
-            this.lBlIndex_6.TabIndex = 31;
-            this.lBlIndex_6.Text = "label";
-            this.lBlIndex_6.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
-            this.lBlIndex_6.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseDown);
+            this.lb7.AutoSize = true;
+            this.lb7.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.lb7.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lb7.ForeColor = System.Drawing.Color.RoyalBlue;
+            this.lb7.Location = new System.Drawing.Point(4, 133);
+            this.lb7.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.lb7.Name = "lb7";
+            this.lb7.Size = new System.Drawing.Size(40, 20);
+            this.lb7.TabIndex = 31;
+            this.lb7.Text = "label";
+            this.lb7.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
+            this.lb7.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseDown);
             // 
-            // lBlIndex_5
+            // lb6
             // 
-            this.lBlIndex_5.AutoSize = true;
-            this.lBlIndex_5.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.lBlIndex_5.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lBlIndex_5.ForeColor = System.Drawing.Color.RoyalBlue;
-            this.lBlIndex_5.Location = new System.Drawing.Point(4, 111);
-            this.lBlIndex_5.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.lBlIndex_5.Name = "lb6";
-            this.lBlIndex_5.Size = new System.Drawing.Size(40, 20);
-            this.lBlIndex_5.TabIndex = 30;
-            this.lBlIndex_5.Text = "label";
-            this.lBlIndex_5.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
-            this.lBlIndex_5.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseDown);
+            this.lb6.AutoSize = true;
+            this.lb6.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.lb6.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lb6.ForeColor = System.Drawing.Color.RoyalBlue;
+            this.lb6.Location = new System.Drawing.Point(4, 111);
+            this.lb6.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.lb6.Name = "lb6";
+            this.lb6.Size = new System.Drawing.Size(40, 20);
+            this.lb6.TabIndex = 30;
+            this.lb6.Text = "label";
+            this.lb6.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
+            this.lb6.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseDown);
             // 
-            // lBlIndex_4
+            // lb5
             // 
-            this.lBlIndex_4.AutoSize = true;
-            this.lBlIndex_4.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.lBlIndex_4.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lBlIndex_4.ForeColor = System.Drawing.Color.RoyalBlue;
-            this.lBlIndex_4.Location = new System.Drawing.Point(4, 90);
-            this.lBlIndex_4.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.lBlIndex_4.Name = "lb5";
-            this.lBlIndex_4.Size = new System.Drawing.Size(40, 20);
-            this.lBlIndex_4.TabIndex = 29;
-            this.lBlIndex_4.Text = "label";
-            this.lBlIndex_4.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
-            this.lBlIndex_4.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseDown);
+            this.lb5.AutoSize = true;
+            this.lb5.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.lb5.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lb5.ForeColor = System.Drawing.Color.RoyalBlue;
+            this.lb5.Location = new System.Drawing.Point(4, 90);
+            this.lb5.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.lb5.Name = "lb5";
+            this.lb5.Size = new System.Drawing.Size(40, 20);
+            this.lb5.TabIndex = 29;
+            this.lb5.Text = "label";
+            this.lb5.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
+            this.lb5.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseDown);
             // 
-            // lBlIndex_3
+            // lb4
             // 
-            this.lBlIndex_3.AutoSize = true;
-            this.lBlIndex_3.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.lBlIndex_3.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lBlIndex_3.ForeColor = System.Drawing.Color.RoyalBlue;
-            this.lBlIndex_3.Location = new System.Drawing.Point(4, 68);
-            this.lBlIndex_3.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.lBlIndex_3.Name = "lb4";
-            this.lBlIndex_3.Size = new System.Drawing.Size(40, 20);
-            this.lBlIndex_3.TabIndex = 28;
-            this.lBlIndex_3.Text = "label";
-            this.lBlIndex_3.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
-            this.lBlIndex_3.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseDown);
+            this.lb4.AutoSize = true;
+            this.lb4.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.lb4.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lb4.ForeColor = System.Drawing.Color.RoyalBlue;
+            this.lb4.Location = new System.Drawing.Point(4, 68);
+            this.lb4.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.lb4.Name = "lb4";
+            this.lb4.Size = new System.Drawing.Size(40, 20);
+            this.lb4.TabIndex = 28;
+            this.lb4.Text = "label";
+            this.lb4.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
+            this.lb4.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseDown);
             // 
-            // lBlIndex_2
+            // lb3
             // 
-            this.lBlIndex_2.AutoSize = true;
-            this.lBlIndex_2.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.lBlIndex_2.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lBlIndex_2.ForeColor = System.Drawing.Color.RoyalBlue;
-            this.lBlIndex_2.Location = new System.Drawing.Point(4, 46);
-            this.lBlIndex_2.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.lBlIndex_2.Name = "lb3";
-            this.lBlIndex_2.Size = new System.Drawing.Size(40, 20);
-            this.lBlIndex_2.TabIndex = 27;
-            this.lBlIndex_2.Text = "label";
-            this.lBlIndex_2.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
-            this.lBlIndex_2.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseDown);
+            this.lb3.AutoSize = true;
+            this.lb3.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.lb3.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lb3.ForeColor = System.Drawing.Color.RoyalBlue;
+            this.lb3.Location = new System.Drawing.Point(4, 46);
+            this.lb3.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.lb3.Name = "lb3";
+            this.lb3.Size = new System.Drawing.Size(40, 20);
+            this.lb3.TabIndex = 27;
+            this.lb3.Text = "label";
+            this.lb3.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
+            this.lb3.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseDown);
             // 
-            // lBlIndex_1
+            // lb2
             // 
-            this.lBlIndex_1.AutoSize = true;
-            this.lBlIndex_1.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.lBlIndex_1.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lBlIndex_1.ForeColor = System.Drawing.Color.RoyalBlue;
-            this.lBlIndex_1.Location = new System.Drawing.Point(4, 24);
-            this.lBlIndex_1.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.lBlIndex_1.Name = "lb2";
-            this.lBlIndex_1.Size = new System.Drawing.Size(40, 20);
-            this.lBlIndex_1.TabIndex = 26;
-            this.lBlIndex_1.Text = "label";
-            this.lBlIndex_1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
-            this.lBlIndex_1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseDown);
+            this.lb2.AutoSize = true;
+            this.lb2.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.lb2.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lb2.ForeColor = System.Drawing.Color.RoyalBlue;
+            this.lb2.Location = new System.Drawing.Point(4, 24);
+            this.lb2.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.lb2.Name = "lb2";
+            this.lb2.Size = new System.Drawing.Size(40, 20);
+            this.lb2.TabIndex = 26;
+            this.lb2.Text = "label";
+            this.lb2.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
+            this.lb2.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseDown);
             // 
-            // lBlIndex_0
+            // lb1
             // 
-            this.lBlIndex_0.AutoSize = true;
-            this.lBlIndex_0.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.lBlIndex_0.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lBlIndex_0.ForeColor = System.Drawing.Color.RoyalBlue;
-            this.lBlIndex_0.Location = new System.Drawing.Point(4, 3);
-            this.lBlIndex_0.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.lBlIndex_0.Name = "lb1";
-            this.lBlIndex_0.Size = new System.Drawing.Size(40, 20);
-            this.lBlIndex_0.TabIndex = 25;
-            this.lBlIndex_0.Text = "label";
-            this.lBlIndex_0.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
-            this.lBlIndex_0.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseDown);
+            this.lb1.AutoSize = true;
+            this.lb1.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.lb1.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lb1.ForeColor = System.Drawing.Color.RoyalBlue;
+            this.lb1.Location = new System.Drawing.Point(4, 3);
+            this.lb1.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.lb1.Name = "lb1";
+            this.lb1.Size = new System.Drawing.Size(40, 20);
+            this.lb1.TabIndex = 25;
+            this.lb1.Text = "label";
+            this.lb1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.UserControl1_MouseMove);
+            this.lb1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnMouseDown);
             // 
             // UserControlRecentFiles
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.lBlIndex_9);
-            this.Controls.Add(this.lBlIndex_8);
-            this.Controls.Add(this.lBlIndex_7);
-            this.Controls.Add(this.lBlIndex_6);
-            this.Controls.Add(this.lBlIndex_5);
-            this.Controls.Add(this.lBlIndex_4);
-            this.Controls.Add(this.lBlIndex_3);
-            this.Controls.Add(this.lBlIndex_2);
-            this.Controls.Add(this.lBlIndex_1);
-            this.Controls.Add(this.lBlIndex_0);
+            this.Controls.Add(this.lb10);
+            this.Controls.Add(this.lb9);
+            this.Controls.Add(this.lb8);
+            this.Controls.Add(this.lb7);
+            this.Controls.Add(this.lb6);
+            this.Controls.Add(this.lb5);
+            this.Controls.Add(this.lb4);
+            this.Controls.Add(this.lb3);
+            this.Controls.Add(this.lb2);
+            this.Controls.Add(this.lb1);
             this.Controls.Add(this.lbxRecentFiles);
             this.Name = "UserControlRecentFiles";
             this.Size = new System.Drawing.Size(322, 228);
@@ -228,15 +228,15 @@ namespace FormsAndControls
         #endregion
 
         private System.Windows.Forms.ListBox lbxRecentFiles;
-        private System.Windows.Forms.Label lBlIndex_9;
-        private System.Windows.Forms.Label lBlIndex_8;
-        private System.Windows.Forms.Label lBlIndex_7;
-        private System.Windows.Forms.Label lBlIndex_6;
-        private System.Windows.Forms.Label lBlIndex_5;
-        private System.Windows.Forms.Label lBlIndex_4;
-        private System.Windows.Forms.Label lBlIndex_3;
-        private System.Windows.Forms.Label lBlIndex_2;
-        private System.Windows.Forms.Label lBlIndex_1;
-        private System.Windows.Forms.Label lBlIndex_0;
+        private System.Windows.Forms.Label lb10;
+        private System.Windows.Forms.Label lb9;
+        private System.Windows.Forms.Label lb8;
+        private System.Windows.Forms.Label lb7;
+        private System.Windows.Forms.Label lb6;
+        private System.Windows.Forms.Label lb5;
+        private System.Windows.Forms.Label lb4;
+        private System.Windows.Forms.Label lb3;
+        private System.Windows.Forms.Label lb2;
+        private System.Windows.Forms.Label lb1;
     }
 }

@@ -53,16 +53,16 @@ namespace FormsAndControls
         {
             InitializeComponent();
 
-            _lsLabels.Add(this.lBlIndex_0);
-            _lsLabels.Add(this.lBlIndex_1);
-            _lsLabels.Add(this.lBlIndex_2);
-            _lsLabels.Add(this.lBlIndex_3);
-            _lsLabels.Add(this.lBlIndex_4);
-            _lsLabels.Add(this.lBlIndex_5);
-            _lsLabels.Add(this.lBlIndex_6);
-            _lsLabels.Add(this.lBlIndex_7);
-            _lsLabels.Add(this.lBlIndex_8);
-            _lsLabels.Add(this.lBlIndex_9);
+            _lsLabels.Add(this.lb1);
+            _lsLabels.Add(this.lb2);
+            _lsLabels.Add(this.lb3);
+            _lsLabels.Add(this.lb4);
+            _lsLabels.Add(this.lb5);
+            _lsLabels.Add(this.lb6);
+            _lsLabels.Add(this.lb7);
+            _lsLabels.Add(this.lb8);
+            _lsLabels.Add(this.lb9);
+            _lsLabels.Add(this.lb10);
         }
 
         #endregion
@@ -84,7 +84,7 @@ namespace FormsAndControls
                 this.lbxRecentFiles.Visible = false;
                 if (_lsRecentFiles.Count == 0)
                 {
-                    this.lBlIndex_0.Text = _strTextNoRecentFiles;
+                    this.lb1.Text = _strTextNoRecentFiles;
                 }
                 SetFileNames();
             }
@@ -101,7 +101,7 @@ namespace FormsAndControls
             {
                 this.lbxRecentFiles.Items.Add(str);
             }
-            SetMaxCharsForLabeValues();
+            SetMaxCharsForLabelValues();
         }
 
         public void OnMouseMove(object sender, System.Drawing.Point pointMouse)
@@ -158,8 +158,7 @@ namespace FormsAndControls
 
         private void UserControl1_MouseLeave(object sender, EventArgs e)
         {
-            var pMouse = this.PointToClient(System.Windows.Forms.Cursor.Position);
-            Point point = new Point(pMouse.X, pMouse.Y);
+            Point point = this.PointToClient(System.Windows.Forms.Cursor.Position);
             if (FormsAndControls.Controls.IsIn(point, this))
             {
                 return;
@@ -230,7 +229,7 @@ namespace FormsAndControls
         #endregion
         #region FormatLabels
 
-        void SetMaxCharsForLabeValues()
+        void SetMaxCharsForLabelValues()
         {
             System.Drawing.Graphics g = this.CreateGraphics();
             foreach (Label lbl in _lsLabels)
