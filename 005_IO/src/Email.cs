@@ -45,7 +45,7 @@ namespace IO
             List<LinkedResource> lsProcessedResources;
             MailMessage mm = new MailMessage();
 
-            sLines = sHtml.Split((char)10);                // split lines
+            sLines = sHtml.Split('\n');                // split lines
 
             ProcessHtmlLinks(string.Empty, ref sLines, out lsProcessedResources); // Mail.LinkedResource objects
 

@@ -30,8 +30,8 @@ namespace Easy.Utilities
 		public void SetContent( string sCSVContent )
 		{
 		    _llsCsvData.Clear();
-		    string[] test  = sCSVContent.Split('\n');
-            List<string> slist = GetStringList(test);
+		    string[] saRows  = sCSVContent.Split('\n');
+            List<string> slist = GetStringList(saRows);
             SetCSVDataWP7(slist);
 		}
 
