@@ -17,10 +17,10 @@ namespace EasySlideShow
     {
         public static string FolderSlideShows
         {
-            get { return EPath.Combine(FolderAppplication, "SlideShows"); }
+            get { return EPath.Combine(FolderApplication, "SlideShows"); }
         }
 
-        public static string FolderAppplication
+        public static string FolderApplication
         {
             // Built under the machine-wide common application data folder, and ends with a
             // directory separator.

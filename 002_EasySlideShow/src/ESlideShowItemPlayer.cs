@@ -91,13 +91,13 @@ namespace EasySlideShow
         /// <summary>
         /// Constructor.
         /// </summary>
-        /// <param name="pixtureBox"></param>
+        /// <param name="pictureBox"></param>
         /// <param name="panelVideo"></param>
-        public ESlideShowItemPlayer(PictureBox pixtureBox, Panel panelVideo, bool bUseMediaPlayer, AxWindowsMediaPlayer mediaPlayer)
+        public ESlideShowItemPlayer(PictureBox pictureBox, Panel panelVideo, bool bUseMediaPlayer, AxWindowsMediaPlayer mediaPlayer)
         {
             _bUseMediaPlayer = bUseMediaPlayer;
             _mediaPlayer = mediaPlayer;
-            _pictureBox = pixtureBox;
+            _pictureBox = pictureBox;
             _pictureBox.SizeMode = PictureBoxSizeMode.Zoom;
             _panelVideo = panelVideo;
             // The tick handler is attached only here, so Start just sets the interval and starts
@@ -162,8 +162,8 @@ namespace EasySlideShow
                 {
                     if(_bUseMediaPlayer)
                     {
-                        ESlideShowItemWindowsMedia vlc = new ESlideShowItemWindowsMedia(sPath, _panelVideo, _mediaPlayer);
-                        Add(vlc);
+                        ESlideShowItemWindowsMedia windowsMedia = new ESlideShowItemWindowsMedia(sPath, _panelVideo, _mediaPlayer);
+                        Add(windowsMedia);
                     }
                     else
                     {
@@ -327,7 +327,7 @@ namespace EasySlideShow
         {
             // True whenever the cursor is on a video item, whether or not that video is actually
             // playing.
-            get { return GetCurrentMoviePlaying() == null ? false : true; }
+            get { return GetCurrentMoviePlaying() != null; }
         }
 
         /// <summary>

@@ -140,8 +140,7 @@ namespace EasySlideShow
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            Keys key = keyData;
-            switch(key)
+            switch(keyData)
             {
                 // pause and show the next image
                 case Keys.Right:
