@@ -229,7 +229,7 @@ namespace Easy.Shapes
 		}
 		public void Normalize()
 		{
-			double dMagnitude = Math.Sqrt((X*X)+(Y*Y));
+			double dMagnitude = GetMagnitude();
 			X /= dMagnitude;
 			Y /= dMagnitude;
 		}
