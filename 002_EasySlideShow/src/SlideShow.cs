@@ -109,9 +109,8 @@ namespace EasySlideShow
         /// directory. Example: C:\Pics\ab1.jpg and C:\Pics\ab2.jpg share C:\Pics\ab, which gives
         /// C:\Pics.
         /// </summary>
-        private string GetEqualPart()
+        private string GetEqualPart(List<string> lsFiles)
         {
-            List<string> lsFiles = AbsoluteFilePathList;
             if (lsFiles.Count == 0)
                 return "";
             var result = Enumerable.Range(0, lsFiles.Min(s => s.Length)).Reverse()
@@ -190,16 +189,15 @@ namespace EasySlideShow
         /// </summary>
         internal SlideShow Copy(string sPath, bool bAsRelative)
         {
-            SlideShow ss = new SlideShow(sPath);
-            ss.FileList.Clear();    // a show already in that file is replaced, not added to
-            ss.Name = this.Name;
-            ss.Time = this.Time;
+            SlideShow ss = new SlideShow(this.Name, new List<string>(), this.Time);
+            ss.PathSlideShow = sPath;   // built in memory, so a show already in that file is replaced, not added to
             string sNewFilePath;
             string sRelativePath;
-            string sEqualPart = GetEqualPart();  //* Parte comun de todos los ficheros del slideShow
+            List<string> lsFiles = this.AbsoluteFilePathList;
+            string sEqualPart = GetEqualPart(lsFiles);  //* Parte comun de todos los ficheros del slideShow
 
             int i = 0;
-            foreach (var sFilePath in this.AbsoluteFilePathList)            
+            foreach (var sFilePath in lsFiles)            
             {                
                 // With no common folder (empty or null), the whole path is kept with the drive
                 // colon removed, so C:\Pics\1.jpg ends up under Items\C\Pics; otherwise the shared
